@@ -519,7 +519,7 @@ public class DataCollection : MonoBehaviour
         }
     }
 
-    public void AddData(string dataString, int amountInteger, float amountFloat)
+    public void AddData(string dataString, int amountInteger, float amountFloat = 0f)
     {
         if (amountInteger > 0)
         {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using UnityEngine.Purchasing;
 using UnityEngine.Advertisements;
-using Stores;
 
 public partial class GameManager : MonoBehaviour {
 	public void CollectionTab4() {

@@ -2169,7 +2169,7 @@ public class MerchandiseManager : MonoBehaviour
 
     public void UpdateOrderVisuals()
     {
-        if (GameManager.hasPurchasedAnni)
+        if (GameManager.hasPurchasedRenvivo)
         {
             foreach (GameObject i in additionalFills)
             {
@@ -2811,7 +2811,7 @@ public class MerchandiseManager : MonoBehaviour
             entry *= prizeAmount;
         }
 
-        if (GameManager.hasPurchasedAnni)
+        if (GameManager.hasPurchasedRenvivo)
         {
             entry *= 0.75f;
         }

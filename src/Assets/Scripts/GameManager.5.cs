@@ -150,9 +150,9 @@ public partial class GameManager : MonoBehaviour
     {
         Mail.mailInstance.HideShowIncomingMail(0);
         SoundManager.soundInstance.CurtainHideSoundFunction();
-        if (PlayerPrefs.HasKey("hasPurchasedLauri") && PlayerPrefs.GetInt("hasPurchasedLauri") == 1)
+        if (PlayerPrefs.HasKey("hasPurchasedBrirario") && PlayerPrefs.GetInt("hasPurchasedBrirario") == 1)
         {
-            Collection.collectionInstance.RepairWithLauriBoost();
+            Collection.collectionInstance.RepairWithBrirarioBoost();
         }
         usedSlowMotionBonusThisGame = false;
         DataCollection.dataInstance.AddData(DataCollection.itemsFailedCrushes, 1);

@@ -541,88 +541,88 @@ public partial class GameManager : MonoBehaviour {
 			diamondIapPack3PriceText.text = "N/A";
 		}
 		//annivarsary business
-		if (hasPurchasedAnni == false) {
-			hasPurchasedAnniCheckmark.SetActive (false);
-			if (anniBusinessPriceFloat > 0.1f) {
-				anniPriceText.text = anniBusinessPriceFloat + string.Empty;
+		if (hasPurchasedRenvivo == false) {
+			hasPurchasedRenvivoCheckmark.SetActive (false);
+			if (renvivoBusinessPriceFloat > 0.1f) {
+				renvivoPriceText.text = renvivoBusinessPriceFloat + string.Empty;
 			} else {
-				anniPriceText.text = "N/A";
+				renvivoPriceText.text = "N/A";
 			}
 		} else {
-			hasPurchasedAnniCheckmark.SetActive (true);
+			hasPurchasedRenvivoCheckmark.SetActive (true);
 		}
 		//laurie
-		if (hasPurchasedLauri == false) {
-			lauriRepairerTitleText.text = "L.A.U.R.I";
-			lauriRepairerTitleText.fontSize = 30;
-			lauriRepairerDescriptionText.text = "Repairs your gear by 25% after every crush";
-			if (lauriRepairerPriceFloat > 0.1f) {
-				lauriRepairerPriceText.text = lauriRepairerPriceFloat + string.Empty;
+		if (hasPurchasedBrirario == false) {
+			brirarioRepairerTitleText.text = "L.A.U.R.I";
+			brirarioRepairerTitleText.fontSize = 30;
+			brirarioRepairerDescriptionText.text = "Repairs your gear by 25% after every crush";
+			if (brirarioRepairerPriceFloat > 0.1f) {
+				brirarioRepairerPriceText.text = brirarioRepairerPriceFloat + string.Empty;
 			} else {
-				lauriRepairerPriceText.text = "N/A";
+				brirarioRepairerPriceText.text = "N/A";
 			}
 		} 
-		else if (hasPurchasedLauri2 == false) {
-			lauriRepairerTitleText.text = "UPGRADE L.A.U.R.I ";
-			lauriRepairerTitleText.fontSize = 28;
-			lauriRepairerDescriptionText.text = "Repairs your gear by 35% after every crush";
-			if (lauriRepairer2PriceFloat > 0.1f) {				
-				lauriRepairerPriceText.text = lauriRepairer2PriceFloat + string.Empty;
+		else if (hasPurchasedBrirario2 == false) {
+			brirarioRepairerTitleText.text = "UPGRADE L.A.U.R.I ";
+			brirarioRepairerTitleText.fontSize = 28;
+			brirarioRepairerDescriptionText.text = "Repairs your gear by 35% after every crush";
+			if (brirarioRepairer2PriceFloat > 0.1f) {				
+				brirarioRepairerPriceText.text = brirarioRepairer2PriceFloat + string.Empty;
 			} else {
-				lauriRepairerPriceText.text = "N/A";
+				brirarioRepairerPriceText.text = "N/A";
 			}
 		} 
-		else if (hasPurchasedLauri3 == false) {
-			lauriRepairerTitleText.text = "UPGRADE L.A.U.R.I ";
-			lauriRepairerTitleText.fontSize = 28;
-			lauriRepairerDescriptionText.text = "Repairs your gear by 45% after every crush";
-			if (lauriRepairer3PriceFloat > 0.1f) {				
-				lauriRepairerPriceText.text = lauriRepairer3PriceFloat + string.Empty;
+		else if (hasPurchasedBrirario3 == false) {
+			brirarioRepairerTitleText.text = "UPGRADE L.A.U.R.I ";
+			brirarioRepairerTitleText.fontSize = 28;
+			brirarioRepairerDescriptionText.text = "Repairs your gear by 45% after every crush";
+			if (brirarioRepairer3PriceFloat > 0.1f) {				
+				brirarioRepairerPriceText.text = brirarioRepairer3PriceFloat + string.Empty;
 			} else {
-				lauriRepairerPriceText.text = "N/A";
+				brirarioRepairerPriceText.text = "N/A";
 			}
 		} 
-		else if (hasPurchasedLauri4 == false) {
-			lauriRepairerTitleText.text = "UPGRADE L.A.U.R.I ";
-			lauriRepairerTitleText.fontSize = 28;
-			lauriRepairerDescriptionText.text = "Repairs your gear by 55% after every crush";
-			if (lauriRepairer4PriceFloat > 0.1f) {				
-				lauriRepairerPriceText.text = lauriRepairer4PriceFloat + string.Empty;
+		else if (hasPurchasedBrirario4 == false) {
+			brirarioRepairerTitleText.text = "UPGRADE L.A.U.R.I ";
+			brirarioRepairerTitleText.fontSize = 28;
+			brirarioRepairerDescriptionText.text = "Repairs your gear by 55% after every crush";
+			if (brirarioRepairer4PriceFloat > 0.1f) {				
+				brirarioRepairerPriceText.text = brirarioRepairer4PriceFloat + string.Empty;
 			} else {
-				lauriRepairerPriceText.text = "N/A";
+				brirarioRepairerPriceText.text = "N/A";
 			}
 		} 
-		else if (hasPurchasedLauri5 == false) {
-			lauriRepairerTitleText.text = "UPGRADE L.A.U.R.I ";
-			lauriRepairerTitleText.fontSize = 28;
-			lauriRepairerDescriptionText.text = "Repairs your gear by 65% after every crush";
-			if (lauriRepairer5PriceFloat > 0.1f) {				
-				lauriRepairerPriceText.text = lauriRepairer5PriceFloat + string.Empty;
+		else if (hasPurchasedBrirario5 == false) {
+			brirarioRepairerTitleText.text = "UPGRADE L.A.U.R.I ";
+			brirarioRepairerTitleText.fontSize = 28;
+			brirarioRepairerDescriptionText.text = "Repairs your gear by 65% after every crush";
+			if (brirarioRepairer5PriceFloat > 0.1f) {				
+				brirarioRepairerPriceText.text = brirarioRepairer5PriceFloat + string.Empty;
 			} else {
-				lauriRepairerPriceText.text = "N/A";
+				brirarioRepairerPriceText.text = "N/A";
 			}
 		} 
-		else if (hasPurchasedLauri6 == false) {
-			lauriRepairerTitleText.text = "UPGRADE L.A.U.R.I ";
-			lauriRepairerTitleText.fontSize = 28;
-			lauriRepairerDescriptionText.text = "Repairs your gear by 75% after every crush";
-			if (lauriRepairer6PriceFloat > 0.1f) {				
-				lauriRepairerPriceText.text = lauriRepairer6PriceFloat + string.Empty;
+		else if (hasPurchasedBrirario6 == false) {
+			brirarioRepairerTitleText.text = "UPGRADE L.A.U.R.I ";
+			brirarioRepairerTitleText.fontSize = 28;
+			brirarioRepairerDescriptionText.text = "Repairs your gear by 75% after every crush";
+			if (brirarioRepairer6PriceFloat > 0.1f) {				
+				brirarioRepairerPriceText.text = brirarioRepairer6PriceFloat + string.Empty;
 			} else {
-				lauriRepairerPriceText.text = "N/A";
+				brirarioRepairerPriceText.text = "N/A";
 			}
 		}
 		else {
-			lauriRepairerTitleText.text = "L.A.U.R.I (MAX)";
-			lauriRepairerTitleText.fontSize = 30;
-			lauriRepairerDescriptionText.text = "Repairs your gear by 75% after every crush";
-			lauriRepairerPriceText.text = "MAX";
+			brirarioRepairerTitleText.text = "L.A.U.R.I (MAX)";
+			brirarioRepairerTitleText.fontSize = 30;
+			brirarioRepairerDescriptionText.text = "Repairs your gear by 75% after every crush";
+			brirarioRepairerPriceText.text = "MAX";
 		}
 
-		if (hasPurchasedLauri6 == true) {
-			hasPurchasedLauriCheckmark.SetActive (true);
+		if (hasPurchasedBrirario6 == true) {
+			hasPurchasedBrirarioCheckmark.SetActive (true);
 		} else {
-			hasPurchasedLauriCheckmark.SetActive (false);
+			hasPurchasedBrirarioCheckmark.SetActive (false);
 		}
 		//item slot
 		if (itemSlot4inAppPurchasePrice > 0.1f) {

@@ -39,20 +39,6 @@ public partial class GameManager : MonoBehaviour
 
 
     // Bools about if the player has bought an iap
-    public static bool hasPurchasedCollection2;
-    public static bool hasPurchasedCollection3;
-    public static bool hasPurchasedCollection4;
-    public static bool hasPurchasedCollection5;
-    public static bool hasPurchasedCollection6;
-    public static bool hasPurchasedItemSlot4; //plural because bool overrides" names
-    public static bool hasPurchasedItemSlot5;
-    public static bool hasPurchasedBrirario;
-    public static bool hasPurchasedBrirario2;
-    public static bool hasPurchasedBrirario3;
-    public static bool hasPurchasedBrirario4;
-    public static bool hasPurchasedBrirario5;
-    public static bool hasPurchasedBrirario6;
-    public static bool hasPurchasedRenvivo;
 
 
 

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.Networking;
-using SimpleJSON;
 using UnityEngine.Purchasing;
 using UnityEngine.Advertisements;
 
