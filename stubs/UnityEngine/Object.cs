@@ -23,6 +23,13 @@ namespace UnityEngine
         {
             if (!o) return;
             if (t > 0f) { Engine.After(t, false, () => Destroy(o)); return; }
+            Engine.pendingDestroy.Add(o);
+        }
+
+        /// <summary>Destroying happens at the end of the frame, as in Unity.</summary>
+        internal static void DestroyNow(Object o)
+        {
+            if (!o) return;
             if (o is GameObject g) g.DestroyTree();
             else if (o is Component c && !(c is Transform)) { c.gameObject.components.Remove(c); c.destroyed = true; }
         }
@@ -81,12 +88,13 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>() where T : class
+        public T GetComponent<T>() where T : class => GetComponent(typeof(T)) as T;
+        public Component GetComponent(Type t)
         {
-            T found = components.OfType<T>().FirstOrDefault();
-            if (found == null && typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract
-                && typeof(T).Assembly == typeof(GameObject).Assembly && typeof(T) != typeof(MonoBehaviour))
-                found = AddComponent(typeof(T)) as T;
+            var found = components.FirstOrDefault(c => t.IsInstanceOfType(c));
+            if (found == null && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract
+                && t.Assembly == typeof(GameObject).Assembly && t != typeof(MonoBehaviour))
+                found = AddComponent(t);
             return found;
         }
 

@@ -16,7 +16,7 @@ namespace UnityEngine.UI
     }
     public class Image : Graphic
     {
-        public Sprite sprite;
+        public Sprite sprite = new Sprite { name = "blank" };
         public float fillAmount = 1f;
     }
     public class Slider : Behaviour
