@@ -145,6 +145,7 @@ static class Play
     static string Show(object v) => v switch
     {
         null => "null",
+        UnityEngine.Object o when !o => "null",
         Text t => t.text,
         GameObject g => g.activeInHierarchy ? "active" : "inactive",
         Image i => i.sprite ? i.sprite.name : "no sprite",
@@ -195,6 +196,14 @@ static class Play
         ((GameManager)named["GameManager"].GetComponent<GameManager>()).allObjects = holders;
         foreach (var (component, _) in applied) Engine.Fill(component);
         foreach (var g in active) g.SetActive(true);
+        // the buttons' onClick, as wired in the scene: button path -> the method it calls
+        foreach (var b in scene.GetProperty("buttons").EnumerateObject())
+        {
+            var target = Resolve(b.Name);
+            var button = (target as GameObject ?? ((Component)target).gameObject).GetComponent<Button>();
+            var call = b.Value.GetString().Split(' ');
+            button.onClick.AddListener(() => Click(new[] { "click" }.Concat(call).ToArray()));
+        }
     }
 
     static void Apply(Component c, JsonElement values)
