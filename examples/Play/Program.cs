@@ -43,6 +43,7 @@ static class Play
             {
                 while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
                 Console.WriteLine($"error: {line.Trim()}: {e.GetType().Name}: {e.Message}");
+                Console.Error.WriteLine(e.StackTrace);
             }
             if (reload != null) { reload = null; BuildScene(); Run(1); }
         }
@@ -176,7 +177,7 @@ static class Play
             if (o.TryGetProperty("layer", out var layer)) g.layer = layer.GetInt32();
             if (o.TryGetProperty("parent", out var parent)) g.transform.SetParent(named[parent.GetString()].transform, false);
             if (o.TryGetProperty("position", out var pos)) g.transform.position = (Vector3)Value(pos, typeof(Vector3));
-            foreach (var c in o.GetProperty("components").EnumerateObject()) applied.Add((g.AddComponent(FindType(c.Name)), c.Value));
+            if (o.TryGetProperty("components", out var components)) foreach (var c in components.EnumerateObject()) applied.Add((g.AddComponent(FindType(c.Name)), c.Value));
             if (!o.TryGetProperty("active", out var on) || on.GetBoolean()) active.Add(g);
         }
         var holders = new List<GameObject>();
@@ -189,6 +190,8 @@ static class Play
             var child = new GameObject(holder.name + " item");
             child.transform.SetParent(holder.transform, false);
             child.AddComponent<SpriteRenderer>().sprite = new Sprite { name = holder.name };
+            holder.transform.position = (Vector3)Value(scene.GetProperty("itemPosition"), typeof(Vector3));
+            applied.Add((child.AddComponent<BoxCollider2D>(), scene.GetProperty("itemCollider")));
             foreach (var c in item.EnumerateObject().Where(p => p.Name != "name"))
                 applied.Add(((c.Name == "ItemUnlockRequirement" ? holder : child).AddComponent(FindType(c.Name)), c.Value));
         }
@@ -213,7 +216,8 @@ static class Play
             var type = c.GetType();
             var field = type.GetField(p.Name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
             if (field != null) { field.SetValue(field.IsStatic ? null : c, Value(p.Value, field.FieldType, p.Name)); continue; }
-            type.GetProperty(p.Name)?.SetValue(c, Value(p.Value, type.GetProperty(p.Name).PropertyType, p.Name));
+            var property = type.GetProperty(p.Name) ?? throw new ArgumentException($"Scene.json: no {p.Name} on {type.Name}");
+            property.SetValue(c, Value(p.Value, property.PropertyType, p.Name));
         }
     }
 
