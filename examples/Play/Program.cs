@@ -153,7 +153,7 @@ static class Play
         float f => f.ToString("0.###"),
         string s => s,
         IDictionary d => string.Join(", ", d.Keys.Cast<object>().Select(k => k + ": " + Show(d[k]))),
-        IEnumerable e => "[" + string.Join(", ", e.Cast<object>().Select(Show)) + "]",
+        IEnumerable e => "[" + string.Join(", ", e.Cast<object>().Select(x => x is UnityEngine.Object o && o ? o.name : Show(x))) + "]",
         UnityEngine.Object o => o.name,
         _ => System.Convert.ToString(v, CultureInfo.InvariantCulture),
     };
