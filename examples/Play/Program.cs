@@ -101,7 +101,8 @@ static class Play
         int dot = w[1].LastIndexOf('.');
         var type = FindType(w[1].Substring(0, dot));
         var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
-            .First(m => m.Name == w[1].Substring(dot + 1) && m.GetParameters().Length == args.Length);
+            .FirstOrDefault(m => m.Name == w[1].Substring(dot + 1) && m.GetParameters().Length == args.Length)
+            ?? throw new ArgumentException($"no public method {w[1]} taking {args.Length} arguments");
         var values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
         method.Invoke(method.IsStatic ? null : Scene(type), values);
         Engine.Flush();

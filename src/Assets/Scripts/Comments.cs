@@ -238,14 +238,14 @@ public class Comments : MonoBehaviour {
 		} else {
 			int randomGoodOrBad_ = Random.Range (1, 3);
 
-			if (DataCollection.amountOfNonTrendingCrushesInArow > 5) {
+			if (DataCollection.GetIntegerData("amountOfNonTrendingCrushesInArow") > 5) {
 				if (randomGoodOrBad_ == 1) {
 					qualityCommentsTempGood.Add (neverFollowingTrendsCommentsGood [Random.Range (0, neverFollowingTrendsCommentsGood.Count)]);
 				} else {
 					qualityCommentsTempBad.Add (neverFollowingTrendsCommentsBad [Random.Range (0, neverFollowingTrendsCommentsBad.Count)]);
 				}
 
-			} else if (DataCollection.amountOfNonTrendingCrushesInArow > 2) {
+			} else if (DataCollection.GetIntegerData("amountOfNonTrendingCrushesInArow") > 2) {
 
 				if (randomGoodOrBad_ == 1) {
 					qualityCommentsTempGood.Add (notFollowingTrendsCommentsGood [Random.Range (0, notFollowingTrendsCommentsGood.Count)]);
@@ -476,7 +476,7 @@ public class Comments : MonoBehaviour {
 
 		GameManager.gameInstance.ChangeTopBarItemsToSelectedState (0);
 
-		Collection.collectionInstance.StopCoroutine ("WaitForX");
+		Collection.collectionInstance.StopCoroutine ("SubsWaitForX");
 		GameManager.gameInstance.UpdateSubs (GameManager.subscribers, false, false);
 
 		if (comment1isGood == true) {
@@ -546,7 +546,7 @@ public class Comments : MonoBehaviour {
 
 		GameManager.gameInstance.ChangeTopBarItemsToSelectedState (0);
 
-		Collection.collectionInstance.StopCoroutine ("WaitForX");
+		Collection.collectionInstance.StopCoroutine ("SubsWaitForX");
 		GameManager.gameInstance.UpdateSubs (GameManager.subscribers, false, false);
 
 		if (comment1isGood == false) {
@@ -613,7 +613,7 @@ public class Comments : MonoBehaviour {
 
 		GameManager.gameInstance.ChangeTopBarItemsToSelectedState (0);
 
-		Collection.collectionInstance.StopCoroutine ("WaitForX");
+		Collection.collectionInstance.StopCoroutine ("SubsWaitForX");
 		GameManager.gameInstance.UpdateSubs (GameManager.subscribers, false, false);
 
 		if (comment2isGood == true) {
@@ -678,7 +678,7 @@ public class Comments : MonoBehaviour {
 
 		GameManager.gameInstance.ChangeTopBarItemsToSelectedState (0);
 
-		Collection.collectionInstance.StopCoroutine ("WaitForX");
+		Collection.collectionInstance.StopCoroutine ("SubsWaitForX");
 		GameManager.gameInstance.UpdateSubs (GameManager.subscribers, false, false);
 
 		if (comment2isGood == false) {
@@ -744,7 +744,7 @@ public class Comments : MonoBehaviour {
 
 		GameManager.gameInstance.ChangeTopBarItemsToSelectedState (0);
 
-		Collection.collectionInstance.StopCoroutine ("WaitForX");
+		Collection.collectionInstance.StopCoroutine ("SubsWaitForX");
 		GameManager.gameInstance.UpdateSubs (GameManager.subscribers, false, false);
 
 		if (comment3isGood == true) {
@@ -808,7 +808,7 @@ public class Comments : MonoBehaviour {
 
 		GameManager.gameInstance.ChangeTopBarItemsToSelectedState (0);
 
-		Collection.collectionInstance.StopCoroutine ("WaitForX");
+		Collection.collectionInstance.StopCoroutine ("SubsWaitForX");
 		GameManager.gameInstance.UpdateSubs (GameManager.subscribers, false, false);
 
 		if (comment3isGood == false) {
