@@ -22,9 +22,10 @@ static class Play
     static void Main(string[] args)
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-        for (int i = 0; i + 1 < args.Length; i++)
+        for (int i = 0; i < args.Length; i++)
         {
-            if (args[i] == "--prefs") prefsFile = args[++i];
+            if (args[i] == "--no-ads") UnityEngine.Advertisements.Advertisement.ready = false;
+            else if (args[i] == "--prefs") prefsFile = args[++i];
             else if (args[i] == "--seed") UnityEngine.Random.InitState(int.Parse(args[++i]));
         }
         PlayerPrefs.LoadFrom(prefsFile);
@@ -138,7 +139,9 @@ static class Play
     {
         var type = from as Type ?? from.GetType();
         const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance | BindingFlags.FlattenHierarchy;
-        MemberInfo m = (MemberInfo)type.GetField(name, all) ?? type.GetProperty(name, all) ?? throw new ArgumentException($"no member {name} on {type.Name}");
+        MemberInfo m = (MemberInfo)type.GetField(name, all) ?? type.GetProperty(name, all);
+        if (m == null && from is GameObject g && Engine.All<Component>().FirstOrDefault(c => c.gameObject == g && c.GetType().GetField(name, all) != null) is Component holder) return Member(holder, name);
+        if (m == null) throw new ArgumentException($"no member {name} on {type.Name}");
         bool isStatic = m is FieldInfo f ? f.IsStatic : ((PropertyInfo)m).GetMethod.IsStatic;
         object owner = isStatic ? null : from is Type ? Scene(type) : from;
         return m is FieldInfo fi ? fi.GetValue(owner) : ((PropertyInfo)m).GetValue(owner);
@@ -187,13 +190,13 @@ static class Play
             var holder = new GameObject(item.GetProperty("name").GetString());
             holder.SetActive(false);
             named[holder.name] = holder;
-            holders.Add(holder);
+            if (!item.TryGetProperty("allObjects", out var listed) || listed.GetBoolean()) holders.Add(holder);
             var child = new GameObject(holder.name + " item");
             child.transform.SetParent(holder.transform, false);
             child.AddComponent<SpriteRenderer>().sprite = new Sprite { name = holder.name };
             holder.transform.position = (Vector3)Value(scene.GetProperty("itemPosition"), typeof(Vector3));
             applied.Add((child.AddComponent<BoxCollider2D>(), scene.GetProperty("itemCollider")));
-            foreach (var c in item.EnumerateObject().Where(p => p.Name != "name"))
+            foreach (var c in item.EnumerateObject().Where(p => p.Name != "name" && p.Name != "allObjects"))
                 applied.Add(((c.Name == "ItemUnlockRequirement" ? holder : child).AddComponent(FindType(c.Name)), c.Value));
         }
         foreach (var (component, values) in applied) Apply(component, values);

@@ -18,9 +18,9 @@ public sealed class Host
     }
 
     /// <summary>The lines printed; a "PATH = value" line can be read with Value.</summary>
-    public List<string> Run(string script, int seed = 1)
+    public List<string> Run(string script, int seed = 1, string options = "")
     {
-        var start = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Play.dll")}\" --prefs \"{Prefs}\" --seed {seed}")
+        var start = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Play.dll")}\" --prefs \"{Prefs}\" --seed {seed} {options}")
         {
             RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
         };
