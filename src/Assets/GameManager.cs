@@ -207,6 +207,7 @@ public partial class GameManager : MonoBehaviour {
 		collectionTab3.SetActive(false);
 		collectionTab4.SetActive(false);
 		collectionTab5.SetActive(false);
+		collectionTab6.SetActive(false);
 		collectionTabX.SetActive(true);
 		
 		collection1buttonHolder.SetActive(false);
@@ -214,6 +215,7 @@ public partial class GameManager : MonoBehaviour {
 		collection3buttonHolder.SetActive(false);
 		collection4buttonHolder.SetActive(false);
 		collection5buttonHolder.SetActive(false);
+		collection6buttonHolder.SetActive(false);
 		collectionXbuttonHolder.SetActive(true);
 		
 		collectionXbuttonImage.sprite = selectedTab;
@@ -225,6 +227,7 @@ public partial class GameManager : MonoBehaviour {
 		collection3slider.gameObject.SetActive(false);
 		collection4slider.gameObject.SetActive(false);
 		collection5slider.gameObject.SetActive(false);
+		collection6slider.gameObject.SetActive(false);
 		collectionXslider.gameObject.SetActive(true);
 		
 		collectionTabXitems.SetActive(true);
