@@ -80,7 +80,7 @@ static class Play
             case "key":
                 if (w[1] != "escape") throw new ArgumentException("only the escape key exists");
                 Input.escapeHeld = true; Run(1);
-                Input.escapeHeld = false;
+                Input.escapeHeld = false; Run(1);
                 break;
             case "wait": Run(Frames(w[1])); break;
             case "print": Console.WriteLine($"{w[1]} = {Show(Resolve(w[1]))}"); break;

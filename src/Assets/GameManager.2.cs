@@ -104,9 +104,15 @@ public partial class GameManager : MonoBehaviour
     }
     public void ResetProgress()
     {
+        PlayerPrefs.DeleteAll();
+        completedTutorial = false;
+        SceneManager.LoadScene(0);
     }
     public void MoneyCheat() 
     {
+        money += cam10price;
+        SaveMoney();
+        UpdateMoney(money, false, false);
     }
     public void OpenWorkshop()
     {

@@ -76,7 +76,7 @@ public class GooglePlayCrap : MonoBehaviour
     public void UpdateSubAchis() { ReportFigure(achiSubscribers, GameManager.subscribers); }
     public void UpdateTotalCrushesAchis() { ReportFigure(achiTotalCrushes, DataCollection.GetIntegerData(DataCollection.itemsTotalCrushes)); }
     public void UpdateCommentStreakStuff() { ReportFigure(achiCommentStreak, DataCollection.GetIntegerData(DataCollection.commentsHighestStreak)); }
-    public void UpdateCollector() { ReportFigure(achiCollector, DataCollection.GetIntegerData(DataCollection.itemsUniqueCrushes)); }
+    public void UpdateCollector() { ReportFigure(achiCollector, GameManager.amountOfCrushedItemsTotalIndependent); }
     public void UpdateCollabs() { ReportFigure(achiCollabs, DataCollection.GetIntegerData(DataCollection.itemsCollaborations)); }
     public void UpdateChests() { ReportFigure(achiChests, DataCollection.GetIntegerData(DataCollection.extrasChestOpened)); }
 
@@ -87,7 +87,7 @@ public class GooglePlayCrap : MonoBehaviour
             Social.ReportScore(GameManager.subscribers, leaderboardSubscribers, success => { });
             Social.ReportScore(DataCollection.GetIntegerData(DataCollection.itemsTotalCrushes), leaderboardCrushes, success => { });
             Social.ReportScore(DataCollection.GetIntegerData(DataCollection.commentsHighestStreak), leaderboardCommentStreak, success => { });
-            Social.ReportScore(DataCollection.GetIntegerData(DataCollection.itemsUniqueCrushes), leaderboardCollector, success => { });
+            Social.ReportScore(GameManager.amountOfCrushedItemsTotalIndependent, leaderboardCollector, success => { });
         }
     }
 }
