@@ -44,7 +44,6 @@ static class Play
             {
                 while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
                 Console.WriteLine($"error: {line.Trim()}: {e.GetType().Name}: {e.Message}");
-                Console.Error.WriteLine(e.StackTrace);
             }
             if (reload != null) { reload = null; BuildScene(); Run(1); }
         }

@@ -24,11 +24,7 @@ namespace UnityEngine
         public void SetInteger(string name, int value) => parameters[name] = value;
         public int GetInteger(string name) => parameters.TryGetValue(name, out var v) ? (int)v : 0;
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && (bool)v;
-        public void SetFloat(string name, float value) => parameters[name] = value;
         public void SetTrigger(string name) => triggers.Add(name);
-        public void ResetTrigger(string name) => triggers.Remove(name);
-        public void Play(string state) => parameters["state"] = state;
     }
 
     public class Animation : Behaviour
@@ -52,7 +48,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
         public bool loop;
         public bool isPlaying { get; private set; }
         public static List<string> played = new List<string>();

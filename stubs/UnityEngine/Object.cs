@@ -22,7 +22,7 @@ namespace UnityEngine
         public static void Destroy(Object o, float t = 0f)
         {
             if (!o) return;
-            if (t > 0f) { Engine.After(t, false, () => Destroy(o)); return; }
+            if (t > 0f) { Engine.After(t, () => Destroy(o)); return; }
             Engine.pendingDestroy.Add(o);
         }
 
@@ -43,8 +43,6 @@ namespace UnityEngine
             Engine.Activate(copy);
             return (T)map[original];
         }
-
-        public static T FindObjectOfType<T>() where T : Object => Engine.All<T>().FirstOrDefault();
     }
 
     public class GameObject : Object
@@ -56,7 +54,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -75,8 +72,6 @@ namespace UnityEngine
             active = value;
             if (value) Engine.Activate(this);
         }
-
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type type)
@@ -97,9 +92,6 @@ namespace UnityEngine
                 found = AddComponent(t);
             return found;
         }
-
-        public T GetComponentInChildren<T>() where T : class =>
-            GetComponent<T>() ?? transform.children.Select(c => c.gameObject.GetComponentInChildren<T>()).FirstOrDefault(c => c != null);
 
         internal void DestroyTree()
         {
@@ -138,8 +130,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() where T : class => gameObject.GetComponentInChildren<T>();
-        public bool CompareTag(string t) => gameObject.tag == t;
 
         internal virtual object CloneShallow()
         {
@@ -166,7 +156,6 @@ namespace UnityEngine
         internal List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        public Quaternion rotation = Quaternion.identity;
         public Vector3 eulerAngles, localEulerAngles;
 
         public Transform parent { get => parentT; set => SetParent(value); }
@@ -198,7 +187,6 @@ namespace UnityEngine
         }
 
         public void Translate(Vector3 v) => position += v;
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
         public int GetSiblingIndex() => parentT == null ? Engine.roots.IndexOf(gameObject) : parentT.children.IndexOf(this);
         public void SetSiblingIndex(int i)
         {
@@ -206,8 +194,6 @@ namespace UnityEngine
             parentT.children.Remove(this);
             parentT.children.Insert(Math.Min(Math.Max(i, 0), parentT.children.Count), this);
         }
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 

@@ -25,7 +25,7 @@ namespace UnityEngine
             Vector3 s = transform.lossyScale, p = transform.position;
             Vector2 c = new Vector2(p.x + offset.x * s.x, p.y + offset.y * s.y);
             Vector2 h = new Vector2(System.Math.Abs(size.x * s.x) / 2, System.Math.Abs(size.y * s.y) / 2);
-            return (c - h, c + h);
+            return (new Vector2(c.x - h.x, c.y - h.y), new Vector2(c.x + h.x, c.y + h.y));
         }
     }
 

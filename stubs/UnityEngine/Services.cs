@@ -21,7 +21,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) => values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-        public static void Save() { }
 
         public static void SaveTo(string file) =>
             File.WriteAllText(file, JsonSerializer.Serialize(values.ToDictionary(p => p.Key, p => new[] { p.Value is int ? "int" : p.Value is float ? "float" : "string", Convert.ToString(p.Value, System.Globalization.CultureInfo.InvariantCulture) })));
@@ -42,16 +41,15 @@ namespace UnityEngine
     {
         public static Vector3 mousePosition;
         public static bool mouseHeld, escapeHeld;
-        static bool wasHeld, escapeWas, down, up, escapeDown;
+        static bool wasHeld, escapeWas, down, escapeDown;
         internal static void BeginFrame()
         {
-            down = mouseHeld && !wasHeld; up = !mouseHeld && wasHeld;
+            down = mouseHeld && !wasHeld;
             escapeDown = escapeHeld && !escapeWas;
         }
         internal static void EndFrame() { wasHeld = mouseHeld; escapeWas = escapeHeld; }
         public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
-        public static bool GetMouseButtonUp(int button) => button == 0 && up;
         public static bool GetKeyDown(KeyCode key) => key == KeyCode.Escape && escapeDown;
     }
 
@@ -108,7 +106,6 @@ namespace UnityEngine.Analytics
             events.Add(name + (data == null ? "" : " " + string.Join(",", data.Select(p => p.Key + "=" + p.Value))));
             return AnalyticsResult.Ok;
         }
-        public static AnalyticsResult CustomEvent(string name) => CustomEvent(name, null);
     }
 }
 

@@ -26,7 +26,7 @@ namespace UnityEngine.UI
     }
     public class ScrollRect : Behaviour
     {
-        public float verticalNormalizedPosition = 1f, horizontalNormalizedPosition;
+        public float verticalNormalizedPosition = 1f;
     }
     public class CanvasScaler : Behaviour
     {
@@ -48,7 +48,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction a) => listeners.Add(a);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() { foreach (var a in listeners.ToArray()) a(); }
     }
 }
@@ -60,7 +59,6 @@ namespace UnityEngine.EventSystems
         static EventSystem currentSystem;
         public static EventSystem current => currentSystem ? currentSystem : (currentSystem = new GameObject("EventSystem").AddComponent<EventSystem>());
         public GameObject currentSelectedGameObject;
-        public void SetSelectedGameObject(GameObject g) => currentSelectedGameObject = g;
         /// <summary>No UI is drawn here, so no UI element is under the pointer.</summary>
         public void RaycastAll(PointerEventData data, List<RaycastResult> results) { }
     }
