@@ -43,4 +43,16 @@ public class WorkshopStoreTests
         Assert.Equal(new[] { "225" }.Concat(bought).Append("True"), new[] { host.Value("GameManager.money"), host.Value("GameManager.diamonds"), host.Value("GameManager.freezes"), host.Value("GameManager.repairs"), host.Value("GameManager.hasCam2") });
         Assert.Equal("7", bought[0]);
     }
+
+    [Fact]
+    public void TheRepairerMendsThePartsAfterACrushOnlyWhenItIsOwned()
+    {
+        string TableAfterCrush(int owned)
+        {
+            var host = new Host(Returning(("TableDurability", 60f), ("hasPurchasedBrirario", owned)));
+            host.Run(ReportTests.MakeVideo + "print Collection.tableDurability\n", seed: 5);
+            return host.Value("Collection.tableDurability");
+        }
+        Assert.Equal(new[] { "25", "50" }, new[] { TableAfterCrush(0), TableAfterCrush(1) });
+    }
 }
