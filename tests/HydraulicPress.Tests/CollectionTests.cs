@@ -4,7 +4,7 @@ using Xunit;
 public class CollectionTests
 {
     // all 30 items of the scene crushed but the first ('0' not found, '2' crushed): one short of the collection 2 limit
-    static readonly string Save = Host.Save(("TutorialCompleted", 1), ("ElectricityUsed", 300), ("Test", 7), ("TouchesList", 250), ("Day", 4), ("ItemSave", "0" + new string('2', 29)));
+    static readonly string Save = Host.Returning(("ItemSave", "0" + new string('2', 29)));
     const string Crushed = "RGBA(1.000, 1.000, 1.000, 1.000)", NotFound = "RGBA(0.200, 0.200, 0.200, 1.000)";
 
     [Fact]
@@ -39,7 +39,7 @@ public class CollectionTests
     [Fact]
     public void CollabItemsAreDiscoveredWhenTheirRequirementIsReached()
     {
-        var host = new Host(Host.Save(("TutorialCompleted", 1), ("ElectricityUsed", 300), ("Test", 7), ("TouchesList", 250), ("Day", 4), ("totCrushes", 6)));
+        var host = new Host(Host.Returning(("totCrushes", 6)));
         host.Run(ReportTests.MakeVideo + "click GameManager.ReportProgressView\nprint GameManager.progressScrollList.transform.childCount\n"
             + "click GameManager.ClickRequirement on GameManager.progressScrollList/1/3\nprint GameManager.popUpMessageText\nclick GameManager.ClickCloseReport\n"
             + "print GameManager.discoveryScreen\nprint GameManager.discoveryScrollList.transform.childCount\nclick GameManager.CloseDiscoveryScreen\nprint GameManager.discoveryScreen\n", seed: 7);

@@ -3,8 +3,6 @@ using Xunit;
 
 public class CrushTests
 {
-    static string Returning(params (string, object)[] more) =>
-        Host.Save(new (string, object)[] { ("TutorialCompleted", 1), ("ElectricityUsed", 300), ("Test", 7), ("TouchesList", 250), ("Day", 4) }.Concat(more).ToArray());
 
     const string Choose = "click GameManager.ClickPlayButton\nwait 1\n";
     static float F(Host h, string path, int nth = 0) => float.Parse(h.Value(path, nth));
@@ -13,7 +11,7 @@ public class CrushTests
     [Fact]
     public void HoldingCrushesTheChosenItemFlatAndReleasingLetsItRecover()
     {
-        var host = new Host(Returning());
+        var host = new Host(Host.Returning());
         host.Run(Choose + "print GameManager.chooseItemWindow\nclick GameManager.SelectItem1\nhold 2.7\n"
             + "print GameManager.currentObject.transform.localScale\nprint GameManager.pressure\nprint Collection.crusherDurability\nwait 1\n"
             + "print GameManager.currentObject.transform.localScale\nprint GameManager.pressure\nhold 6\nprint GameManager.gameOn\nprefs Day\nprefs totCrushes\nwait 2\nprint GameManager.editPhase\n", seed: 5);
@@ -26,7 +24,7 @@ public class CrushTests
     [Fact]
     public void ABrokenPartPausesTheCrushUntilContinuedForDiamondsOrDiscarded()
     {
-        var host = new Host(Returning(("TableDurability", 4f)));
+        var host = new Host(Host.Returning(("TableDurability", 4f)));
         const string pause = Choose + "click GameManager.SelectItem2\nprint GameManager.currentObjectHolder.name\nhold 3\nprint GameManager.gameOn\nwait 1.5\nprint GameManager.pauseCrushHolder\nprint GameManager.pauseReasonText\n";
         host.Run(pause + "click GameManager.PayDiamondsForContinueCrush\nprint GameManager.diamonds\nprint Collection.tableDurability\nprint GameManager.gameOn\nhold 4\nprint GameManager.currentObject\nprefs Day\n", seed: 5);
         Assert.Equal("Firework_TR4_COL1V", host.Value("GameManager.currentObjectHolder.name"));
@@ -34,7 +32,7 @@ public class CrushTests
         Assert.Equal(new[] { "4", "100", "True" }, new[] { host.Value("GameManager.diamonds"), host.Value("Collection.tableDurability"), host.Value("GameManager.gameOn", 1) });
         Assert.Equal(new[] { "inactive", "5" }, new[] { host.Value("GameManager.currentObject"), host.Value("Day") });
 
-        var discarding = new Host(Returning(("TableDurability", 4f)));
+        var discarding = new Host(Host.Returning(("TableDurability", 4f)));
         discarding.Run(pause + "click GameManager.Discard\nwait 1.5\nprint GameManager.pauseCrushHolder\nprint GameManager.allButtons\nprefs failCrushes\nprefs Day\n", seed: 5);
         Assert.Equal(new[] { "inactive", "active", "1", "4" }, new[] { discarding.Value("GameManager.pauseCrushHolder", 1), discarding.Value("GameManager.allButtons"), discarding.Value("failCrushes"), discarding.Value("Day") });
     }
@@ -42,7 +40,7 @@ public class CrushTests
     [Fact]
     public void AFreezeStopsPressureAndDamageAndWithoutOneTheStoreOpens()
     {
-        var host = new Host(Returning(("Freezes", 1)));
+        var host = new Host(Host.Returning(("Freezes", 1)));
         host.Run(Choose + "click GameManager.SelectItem1\nwait 0.5\nclick GameManager.ClickUseFreeze\nprint GameManager.freezes\nhold 3\n"
             + "print GameManager.pressure\nprint Collection.crusherDurability\nprint GameManager.currentObject.transform.localScale\nclick GameManager.ClickUseFreeze\nprint GameManager.store\n", seed: 5);
         Assert.Equal(new[] { "0", "0", "100" }, new[] { host.Value("GameManager.freezes"), host.Value("GameManager.pressure"), host.Value("Collection.crusherDurability") });

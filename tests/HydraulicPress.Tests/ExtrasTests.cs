@@ -3,13 +3,10 @@ using Xunit;
 
 public class ExtrasTests
 {
-    static string Returning(params (string, object)[] more) =>
-        Host.Save(new (string, object)[] { ("TutorialCompleted", 1), ("ElectricityUsed", 300), ("Test", 7), ("TouchesList", 250), ("Day", 4) }.Concat(more).ToArray());
-
     [Fact]
     public void ASponsorLetterComesIsAcceptedCrushedAndPaysDoubleForDiamonds()
     {
-        var host = new Host(Returning(("DaysTillMail", 1)));
+        var host = new Host(Host.Returning(("DaysTillMail", 1)));
         host.Run(ReportTests.MakeVideo + "click GameManager.ClickCloseReport\nwait 1\nprint Mail.mailHolder\nprint Mail.rewardText\nclick Mail.OpenLetter\nwait 1\nprint Mail.mailSenderText\n"
             + "click Mail.RerollMailItem\nprint Mail.areYouSureRerollHolder\nclick Mail.ImNotSureToReroll\nprint GameManager.diamonds\n"
             + "click Mail.AcceptLetter\nwait 2\nprint Mail.mailHolder\nprefs CurrentMailItemIndex\nclick GameManager.StartSponsorCrush\nwait 1.5\nprint GameManager.currentObjectHolder.name\n"
@@ -22,7 +19,7 @@ public class ExtrasTests
         Assert.Equal(new[] { money[0] + 30, money[0] + 30 }, money.Skip(1));
         Assert.Equal("4", host.Value("GameManager.diamonds", 1));
 
-        var poor = new Host(Returning(("DaysTillMail", 1), ("Test", 1)));
+        var poor = new Host(Host.Returning(("DaysTillMail", 1), ("Test", 1)));
         poor.Run(ReportTests.MakeVideo + "click GameManager.ClickCloseReport\nwait 1\nclick Mail.RerollMailItem\nprint GameManager.diamondWindow\nprint Mail.areYouSureRerollHolder\n", seed: 5);
         Assert.Equal(new[] { "active", "inactive" }, new[] { poor.Value("GameManager.diamondWindow"), poor.Value("Mail.areYouSureRerollHolder") });
     }
@@ -30,7 +27,7 @@ public class ExtrasTests
     [Fact]
     public void ATreasureChestDropsPrizeBallsThatPayOutAndTheScreenClosesAfterTheLast()
     {
-        var host = new Host(Returning(("Deaths", 1)));
+        var host = new Host(Host.Returning(("Deaths", 1)));
         host.Run("click GameManager.StartTreasureChestCrush false\nwait 1.5\nprint GameManager.currentObjectHolder.name\nhold 8\nwait 4\nprint GameManager.prizeScreenHolder\nprint GameManager.globalPriceBallAmount\n"
             + string.Concat(Enumerable.Range(0, 6).Select(i => $"print GameManager.prizeBalls/{i}/0.moneyReward\nprint GameManager.prizeBalls/{i}/0.diamondReward\npress GameManager.prizeBalls/{i}/0/0\n"))
             + "wait 1.5\nprint GameManager.prizeScreenHolder\nprint GameManager.money\nprint GameManager.diamonds\nprefs chestMoney\nprefs chestOpnd\nprint GameManager.rateTheAppSreen\n"
@@ -50,13 +47,13 @@ public class ExtrasTests
     [Fact]
     public void RewardedAdsGiveDiamondsAndChestsAndSayWhenNoAdIsReady()
     {
-        var host = new Host(Returning());
+        var host = new Host(Host.Returning());
         const string script = "click GameManager.ClickOfferAdForDiamonds\nprint GameManager.diamondWindow\nclick GameManager.WathAnAdFromTheOffer\nwait 1\nprint GameManager.diamonds\n"
             + "click GameManager.OfferAdForChests\nclick GameManager.WathAnAdFromTheOffer\nwait 1\nprint GameManager.treasureChests\nprint GameManager.popUpMessageText\n";
         host.Run(script);
         Assert.Equal(new[] { "active", "17", "1" }, new[] { host.Value("GameManager.diamondWindow"), host.Value("GameManager.diamonds"), host.Value("GameManager.treasureChests") });
 
-        var noAds = new Host(Returning());
+        var noAds = new Host(Host.Returning());
         noAds.Run(script.Replace("wait 1\nprint GameManager.diamonds", "print GameManager.diamonds\nprint GameManager.popUpMessageText\nprint GameManager.cantGetAdsButton\nclick GameManager.OpenCantGetAds\nprint GameManager.cantGetAdsWindow"), options: "--no-ads");
         Assert.Equal(new[] { "7", "AD IS ON COOLDOWN", "active", "active", "0" },
             new[] { noAds.Value("GameManager.diamonds"), noAds.Value("GameManager.popUpMessageText"), noAds.Value("GameManager.cantGetAdsButton"), noAds.Value("GameManager.cantGetAdsWindow"), noAds.Value("GameManager.treasureChests") });
@@ -65,7 +62,7 @@ public class ExtrasTests
     [Fact]
     public void TheStudioScreenGivesItsGiftOnceAndOpensItsLinks()
     {
-        var host = new Host(Returning());
+        var host = new Host(Host.Returning());
         host.Run("click GameManager.OpenCredits\nprint GameManager.vellemexScreenObject\nclick GameManager.ClaimFreeGift\nprint GameManager.diamonds\nclick GameManager.ClaimFreeGift\nprint GameManager.diamonds\n"
             + "click GameManager.DownloadDts\nclick GameManager.LikeVellemex\nclick GameManager.FollowVellemex\nprint Application.openedUrls\nprint Analytics.events\n"
             + "click GameManager.CloseVellemexScreen\nwait 1\nprint GameManager.vellemexScreenObject\n");

@@ -42,6 +42,10 @@ public sealed class Host
     public List<string> Values(string path) => Last.Where(l => l.StartsWith(path + " = ")).Select(l => l.Substring(path.Length + 3)).ToList();
     public string Value(string path, int nth = 0) => Values(path)[nth];
 
+    /// <summary>A returning player's save: tutorial done, 300 money, 7 diamonds, 250 subscribers, day 4, and what is added.</summary>
+    public static string Returning(params (string, object)[] more) =>
+        Save(new (string, object)[] { ("TutorialCompleted", 1), ("ElectricityUsed", 300), ("Test", 7), ("TouchesList", 250), ("Day", 4) }.Concat(more).ToArray());
+
     public static string Save(params (string key, object value)[] entries) =>
         "{" + string.Join(",", entries.Select(e => $"\"{e.key}\":[\"{(e.value is int ? "int" : e.value is float ? "float" : "string")}\",\"{e.value}\"]")) + "}";
 }

@@ -3,13 +3,10 @@ using Xunit;
 
 public class MenuTests
 {
-    static string Returning(params (string, object)[] more) =>
-        Host.Save(new (string, object)[] { ("TutorialCompleted", 1), ("ElectricityUsed", 300), ("Test", 7), ("TouchesList", 250), ("Day", 4) }.Concat(more).ToArray());
-
     [Fact]
     public void StatisticsShowTheSavedFiguresAfterACrushAndARating()
     {
-        var host = new Host(Returning(("totCrushes", 9), ("recStreak", 4)));
+        var host = new Host(Host.Returning(("totCrushes", 9), ("recStreak", 4)));
         host.Run(ReportTests.MakeVideo + "click GameManager.ReportCommentsView\nclick Comments.DisikeComment1\nclick GameManager.ClickCloseReport\n"
             + "click GameManager.StatisticsOnOff\nprint GameManager.statistics\nprint DataCollection.itemsTotalCrushesText\nprint DataCollection.commentsTotalRatesText\nprint DataCollection.commentsHighestStreakText\n"
             + "click GameManager.StatisticsTab2\nclick GameManager.StatisticsTab5\nclick GameManager.StatisticsOnOff\nprint GameManager.statistics\n", seed: 5);
@@ -20,7 +17,7 @@ public class MenuTests
     [Fact]
     public void SettingsAreSavedAndTheBackKeyClosesWindowsOrAsksToQuit()
     {
-        var host = new Host(Returning());
+        var host = new Host(Host.Returning());
         host.Run("click GameManager.StatisticsOnOff\nclick GameManager.OpenSettings\nprint GameManager.settingsHolder\nclick GameManager.AudioOnOff\nprefs AudioOn\nprint AudioListener.volume\n"
             + "click GameManager.AdsOnOff\nprint GameManager.popUpMessageText\nclick GameManager.AutoLoginSwitch\nprefs AutoLogin\nclick GameManager.CloseSettings\nwait 1\nprint GameManager.settingsHolder\n"
             + "key escape\nprint GameManager.statistics\nkey escape\nprint GameManager.areYouSureToQuitHolder\nkey escape\nprint GameManager.areYouSureToQuitHolder\n"
@@ -38,7 +35,7 @@ public class MenuTests
     [Fact]
     public void TheDebugPanelGivesMoneyAndResetsTheGameToANewPlayer()
     {
-        var host = new Host(Returning());
+        var host = new Host(Host.Returning());
         host.Run("click GameManager.OpenSettings\n" + string.Concat(Enumerable.Repeat("click GameManager.AudioOnOff\n", 15)) + "print GameManager.debuggerHolder\nclick GameManager.AudioOnOff\nprint GameManager.debuggerHolder\n"
             + "press GameManager.debuggerHolder/1\nprint GameManager.moneyText\nprefs ElectricityUsed\npress GameManager.debuggerHolder/0\nprint GameManager.tutorial\nprint GameManager.moneyText\nprefs TutorialCompleted\n");
         Assert.Equal(new[] { "inactive", "active", "7500K", "7500300" }, new[] { host.Value("GameManager.debuggerHolder"), host.Value("GameManager.debuggerHolder", 1), host.Value("GameManager.moneyText"), host.Value("ElectricityUsed") });
@@ -48,14 +45,14 @@ public class MenuTests
     [Fact]
     public void ASignedInPlayersCrushesAndRatingsReachAchievementsLeaderboardsAndAnalytics()
     {
-        var host = new Host(Returning(("AutoLogin", 1)));
+        var host = new Host(Host.Returning(("AutoLogin", 1)));
         host.Run(ReportTests.MakeVideo + "click GameManager.ReportCommentsView\nclick Comments.DisikeComment1\nclick GameManager.ClickCloseReport\n"
             + "print Social.achievements\nprint Social.scores\nprint Analytics.events\n", seed: 5);
         Assert.Equal("achiCrushedClock: 100, achiCollector: 1, achiTotalCrushes: 1, achiSubscribers: 257, achiCommentStreak: 1", host.Value("Social.achievements"));
         Assert.Equal("leaderboardSubscribers: 257, leaderboardCrushes: 1, leaderboardCommentStreak: 0, leaderboardCollector: 1", host.Value("Social.scores"));
         Assert.Equal("[Crushes Crushes=1, CommentRateCorrect Correct=1, CommentRateTotal Total=1]", host.Value("Analytics.events"));
 
-        var signedOut = new Host(Returning());
+        var signedOut = new Host(Host.Returning());
         signedOut.Run(ReportTests.MakeVideo + "print Social.achievements\n", seed: 5);
         Assert.Equal("", signedOut.Value("Social.achievements"));
     }

@@ -11,10 +11,10 @@ public class MerchandiseTests
     [Fact]
     public void OrdersArePaidForRunTheirTimeAreClaimedAndKept()
     {
-        var save = new List<(string, object)> { ("TutorialCompleted", 1), ("ElectricityUsed", 300), ("Test", 7), ("TouchesList", 600), ("Day", 4) };
+        var save = new List<(string, object)> { ("TouchesList", 600) };
         save.AddRange(Order(1, 2, 10, 50, 20f, "Shirt"));
         save.AddRange(Order(2, 2, 1000, 3000, 600f, "Mug"));
-        var host = new Host(Host.Save(save.ToArray()));
+        var host = new Host(Host.Returning(save.ToArray()));
         host.Run("click MerchandiseManager.ConfirmOrder2\nprint GameManager.popUpMessageText\nprint MerchandiseManager.order2state\nclick MerchandiseManager.DeclineOrder2\n"
             + "print MerchandiseManager.order2state\nprint MerchandiseManager.order2waitCrushes\nclick MerchandiseManager.ConfirmOrder1\nprint GameManager.money\nprint MerchandiseManager.order1state\n"
             + "print MerchandiseManager.order1durationText\nwait 5\nprint MerchandiseManager.order1time\nclick MerchandiseManager.ClickOrder1\nprint MerchandiseManager.order1state\nwait 16\nprint MerchandiseManager.order1state\n"

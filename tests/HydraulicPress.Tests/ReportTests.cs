@@ -9,7 +9,7 @@ public class ReportTests
     [Fact]
     public void AVideoIsMadeReportedAndItsCommentsRated()
     {
-        var host = new Host(Host.Save(("TutorialCompleted", 1), ("ElectricityUsed", 300), ("Test", 7), ("TouchesList", 250), ("Day", 4), ("curStreak", 2)));
+        var host = new Host(Host.Returning(("curStreak", 2)));
         host.Run(MakeVideo + "print GameManager.dailyReport\nprint GameManager.gainedSubs\nprint GameManager.subscribers\nprint GameManager.money\nprefs allViews\n"
             + "click GameManager.ReportStatView\nclick GameManager.ReportCommentsView\nprint Comments.comment1isGood\nprint Comments.comment2isGood\n"
             + "click Comments.DisikeComment1\nprefs curStreak\nprint GameManager.subscribers\n"

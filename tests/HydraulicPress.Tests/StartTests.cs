@@ -12,7 +12,7 @@ public class StartTests
         Assert.Contains("tutorialClips 0", host.Value("AudioSource.played"));
         Assert.Equal("0", host.Value("GameManager.moneyText"));
 
-        var returning = new Host(Host.Save(("TutorialCompleted", 1), ("ElectricityUsed", 300), ("Test", 7), ("TouchesList", 250), ("Day", 4)));
+        var returning = new Host(Host.Returning());
         var script = "print GameManager.tutorial\nprint GameManager.moneyText\nprint GameManager.diamondsText\nprint GameManager.subscribersText\nprint GameManager.dayText\n";
         for (int run = 0; run < 2; run++)
         {

@@ -3,13 +3,10 @@ using Xunit;
 
 public class WorkshopStoreTests
 {
-    static string Returning(params (string, object)[] more) =>
-        Host.Save(new (string, object)[] { ("TutorialCompleted", 1), ("ElectricityUsed", 300), ("Test", 7), ("TouchesList", 250), ("Day", 4) }.Concat(more).ToArray());
-
     [Fact]
     public void TappingAPartRepairsItAndUpgradesCostMoneyAndAreKept()
     {
-        var host = new Host(Returning(("TableDurability", 50f), ("CrusherDurability", 40f), ("GearDurability", 60f), ("Repairs", 1)));
+        var host = new Host(Host.Returning(("TableDurability", 50f), ("CrusherDurability", 40f), ("GearDurability", 60f), ("Repairs", 1)));
         host.Run("click GameManager.OpenWorkshop\nprint GameManager.workshopHolder\nclick Collection.ChangeUpgradeButtonAndCameraView Table\ntap 0 -1\ntap 0 -1\nprint Collection.tableDurability\n"
             + "tap 0 6\nprint Collection.crusherDurability\nclick Collection.ChangeUpgradeButtonAndCameraView Crusher\ntap 0 6\nprint Collection.crusherDurability\nclick Collection.PressUpgrade\nprint Collection.confirmationHolder\n"
             + "click Collection.ChangeUpgradeButtonAndCameraView Frame\nclick Collection.PressUpgrade\nprint Collection.confirmationHolder\nclick Collection.ConfirmUpgrade\nprint GameManager.money\nprefs FrameLevel\nwait 1\n"
@@ -28,7 +25,7 @@ public class WorkshopStoreTests
     [Fact]
     public void CamerasCostMoneyRepairsAndFreezesCostDiamondsAndPurchasesAreKept()
     {
-        var host = new Host(Returning(("Test", 14)));
+        var host = new Host(Host.Returning(("Test", 14)));
         host.Run("click GameManager.StoreOnOff false\nprint GameManager.store\nclick GameManager.ClickPurchaseItemButton Cam2\nprint GameManager.storeConfirmPurchaseWindow\nclick GameManager.ConfirmPurchase\nprint GameManager.money\nwait 1\n"
             + "click GameManager.ClickPurchaseItemButton Cam5\nclick GameManager.ConfirmPurchase\nprint GameManager.popUpMessageText\nprint GameManager.money\nwait 1\n"
             + "click GameManager.ClickPurchaseItemButton Freezes3\nclick GameManager.ConfirmPurchase\nwait 1\nclick GameManager.ClickPurchaseItemButton FullRepair3\nclick GameManager.CloseConfirmPurchaseClick\nwait 1\n"
@@ -49,7 +46,7 @@ public class WorkshopStoreTests
     {
         string TableAfterCrush(int owned)
         {
-            var host = new Host(Returning(("TableDurability", 60f), ("hasPurchasedBrirario", owned)));
+            var host = new Host(Host.Returning(("TableDurability", 60f), ("hasPurchasedBrirario", owned)));
             host.Run(ReportTests.MakeVideo + "print Collection.tableDurability\n", seed: 5);
             return host.Value("Collection.tableDurability");
         }
