@@ -19,11 +19,9 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
-        public static void Destroy(Object o, float t = 0f)
+        public static void Destroy(Object o)
         {
-            if (!o) return;
-            if (t > 0f) { Engine.After(t, () => Destroy(o)); return; }
-            Engine.pendingDestroy.Add(o);
+            if (o) Engine.pendingDestroy.Add(o);
         }
 
         /// <summary>Destroying happens at the end of the frame, as in Unity.</summary>
@@ -37,7 +35,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object
         {
             GameObject src = original as GameObject ?? (original as Component).gameObject;
-            var map = new Dictionary<object, object>();
+            var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject copy = src.CloneTree(null, map);
             foreach (var c in map.Values.OfType<Component>().ToList()) c.Remap(map);
             Engine.Activate(copy);
