@@ -29,8 +29,8 @@ static class Play
             else if (args[i] == "--seed") UnityEngine.Random.InitState(int.Parse(args[++i]));
         }
         PlayerPrefs.LoadFrom(prefsFile);
-        string reload = null;
-        SceneManager.onLoad = scene => reload = scene;
+        bool reload = false;
+        SceneManager.onLoad = scene => reload = true;
         BuildScene();
         Run(1);
         string line;
@@ -45,7 +45,7 @@ static class Play
                 while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
                 Console.WriteLine($"error: {line.Trim()}: {e.GetType().Name}: {e.Message}");
             }
-            if (reload != null) { reload = null; BuildScene(); Run(1); }
+            if (reload) { reload = false; BuildScene(); Run(1); }
         }
         PlayerPrefs.SaveTo(prefsFile);
     }
@@ -184,6 +184,7 @@ static class Play
             if (!o.TryGetProperty("active", out var on) || on.GetBoolean()) active.Add(g);
         }
         var holders = new List<GameObject>();
+        var itemPosition = (Vector3)Value(scene.GetProperty("itemPosition"), typeof(Vector3));
         foreach (var item in scene.GetProperty("items").EnumerateArray())
         {
             var holder = new GameObject(item.GetProperty("name").GetString());
@@ -193,13 +194,13 @@ static class Play
             var child = new GameObject(holder.name + " item");
             child.transform.SetParent(holder.transform, false);
             child.AddComponent<SpriteRenderer>().sprite = new Sprite { name = holder.name };
-            holder.transform.position = (Vector3)Value(scene.GetProperty("itemPosition"), typeof(Vector3));
+            holder.transform.position = itemPosition;
             applied.Add((child.AddComponent<BoxCollider2D>(), scene.GetProperty("itemCollider")));
             foreach (var c in item.EnumerateObject().Where(p => p.Name != "name" && p.Name != "allObjects"))
                 applied.Add(((c.Name == "ItemUnlockRequirement" ? holder : child).AddComponent(FindType(c.Name)), c.Value));
         }
         foreach (var (component, values) in applied) Apply(component, values);
-        ((GameManager)named["GameManager"].GetComponent<GameManager>()).allObjects = holders;
+        named["GameManager"].GetComponent<GameManager>().allObjects = holders;
         foreach (var (component, _) in applied) Engine.Fill(component);
         foreach (var g in active) g.SetActive(true);
         // the buttons' onClick, as wired in the scene: button path -> the method it calls
@@ -254,7 +255,7 @@ static class Play
             var list = (IList)Activator.CreateInstance(t);
             if (v.ValueKind == JsonValueKind.Number)
                 for (int i = 0; i < v.GetInt32(); i++) list.Add(Engine.Make(e, name + " " + i));
-            else foreach (var x in v.EnumerateArray()) list.Add(x.ValueKind == JsonValueKind.String && e == typeof(GameObject) ? named[x.GetString()] : Value(x, e, name));
+            else foreach (var x in v.EnumerateArray()) list.Add(Value(x, e, name));
             return list;
         }
         throw new ArgumentException($"can't set {name} ({t.Name}) from {v}");

@@ -59,10 +59,7 @@ public class GooglePlayCrap : MonoBehaviour
 
     public void CompleteAchievement(string id)
     {
-        if (Social.localUser.authenticated)
-        {
-            Social.ReportProgress(id, 100.0, success => { });
-        }
+        ReportFigure(id, 100);
     }
 
     void ReportFigure(string id, int figure)

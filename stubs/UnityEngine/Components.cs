@@ -17,9 +17,8 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         internal Dictionary<string, object> parameters = new Dictionary<string, object>();
-        /// <summary>Triggers set since the host last looked.</summary>
+        /// <summary>The triggers set, in order.</summary>
         public List<string> triggers = new List<string>();
-        public float speed = 1f;
         internal override void ResetClone() { parameters = new Dictionary<string, object>(parameters); triggers = new List<string>(); }
         public void SetInteger(string name, int value) => parameters[name] = value;
         public int GetInteger(string name) => parameters.TryGetValue(name, out var v) ? (int)v : 0;
@@ -30,7 +29,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public string played;
-        public bool isPlaying;
         public bool Play(string clip) { played = clip; return true; }
         public bool Play() => Play(played);
     }
@@ -39,7 +37,6 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
         public bool enableEmission;
     }
 

@@ -36,7 +36,7 @@ namespace UnityEngine
         /// <summary>Sends OnTriggerEnter2D / OnTriggerExit2D to both sides when a trigger's overlap starts or ends.</summary>
         internal static void Step()
         {
-            var all = Engine.All<Collider2D>().Cast<Collider2D>().ToList();
+            var all = Engine.All<Collider2D>().ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             foreach (var t in all.Where(c => c.isTrigger))
                 foreach (var o in all.Where(o => o != t && o.IsTouching(t)))
@@ -73,7 +73,6 @@ namespace UnityEngine
     {
         public Vector3 point;
         public Collider collider;
-        public Transform transform => collider ? collider.transform : null;
     }
 
     public struct LayerMask
