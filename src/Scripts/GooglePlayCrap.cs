@@ -77,6 +77,10 @@ public class GooglePlayCrap : MonoBehaviour
     public void UpdateCollabs() { ReportFigure(achiCollabs, DataCollection.GetIntegerData(DataCollection.itemsCollaborations)); }
     public void UpdateChests() { ReportFigure(achiChests, DataCollection.GetIntegerData(DataCollection.extrasChestOpened)); }
 
+    //the daily report's leaderboard and achievements buttons
+    public void ShowLeaderboards() { Social.ShowLeaderboardUI(); }
+    public void ShowAchievements() { Social.ShowAchievementsUI(); }
+
     public void UpdateAllLeaderboards()
     {
         if (Social.localUser.authenticated)

@@ -69,6 +69,7 @@ namespace UnityEngine
             if (active == value) return;
             active = value;
             if (value) Engine.Activate(this);
+            else foreach (var a in components.OfType<Animator>()) a.parameters.Clear();
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));

@@ -129,5 +129,9 @@ namespace UnityEngine
         public static Dictionary<string, long> scores = new Dictionary<string, long>();
         public static void ReportProgress(string id, double progress, Action<bool> callback) { achievements[id] = progress; callback(true); }
         public static void ReportScore(long score, string board, Action<bool> callback) { scores[board] = score; callback(true); }
+        /// <summary>The platform screens asked for, in order.</summary>
+        public static List<string> shownUI = new List<string>();
+        public static void ShowLeaderboardUI() => shownUI.Add("leaderboards");
+        public static void ShowAchievementsUI() => shownUI.Add("achievements");
     }
 }

@@ -19,22 +19,36 @@ public class CrushTests
         Assert.True(ScaleY(host, 0) < 1f && F(host, "GameManager.pressure") > 0 && F(host, "Collection.crusherDurability") < 100);
         Assert.True(ScaleY(host, 1) > ScaleY(host, 0) && F(host, "GameManager.pressure", 1) < F(host, "GameManager.pressure"));
         Assert.Equal(new[] { "False", "5", "1", "True" }, new[] { host.Value("GameManager.gameOn"), host.Value("Day"), host.Value("totCrushes"), host.Value("GameManager.editPhase") });
+
+        const string picks = "print GameManager.itemSlot1/0/0.sprite\nprint GameManager.itemSlot2/0/0.sprite\nprint GameManager.itemSlot3/0/0.sprite\n";
+        var rerolling = new Host(Host.Returning(("ItemSave", new string('2', 10))));
+        rerolling.Run("print GameManager.allObjects\n" + Choose + "click GameManager.ReRollItems\nwait 2\n" + picks + "key escape\nwait 1\n" + Choose + picks, seed: 3);
+        var crushed = rerolling.Value("GameManager.allObjects").Trim('[', ']').Split(", ").Take(10);
+        var paid = rerolling.Last.Where(l => l.Contains("/0/0.sprite")).ToList();
+        rerolling.Run(Choose + picks, seed: 3);
+        Assert.Equal(paid.Take(3), paid.Skip(3));
+        Assert.Equal(paid.Take(3), rerolling.Last);
+        Assert.Empty(paid.Select(l => l.Split(" = ")[1]).Intersect(crushed));
     }
 
     [Fact]
     public void ABrokenPartPausesTheCrushUntilContinuedForDiamondsOrDiscarded()
     {
         var host = new Host(Host.Returning(("TableDurability", 4f)));
-        const string pause = Choose + "click GameManager.SelectItem2\nprint GameManager.currentObjectHolder.name\nhold 3\nprint GameManager.gameOn\nwait 1.5\nprint GameManager.pauseCrushHolder\nprint GameManager.pauseReasonText\n";
+        const string pause = Choose + "click GameManager.SelectItem2\nprint GameManager.currentObjectHolder.name\nhold 3\nprint GameManager.gameOn\nwait 1.5\nprint GameManager.pauseCrushHolder\nprint GameManager.pauseReasonText\nprint GameManager.pauseCrushPublishButton\n";
         host.Run(pause + "click GameManager.PayDiamondsForContinueCrush\nprint GameManager.diamonds\nprint Collection.tableDurability\nprint GameManager.gameOn\nhold 4\nprint GameManager.currentObject\nprefs Day\n", seed: 5);
         Assert.Equal("Firework_TR4_COL1V", host.Value("GameManager.currentObjectHolder.name"));
-        Assert.Equal(new[] { "False", "active", "YOUR TABLE BROKE!" }, new[] { host.Value("GameManager.gameOn"), host.Value("GameManager.pauseCrushHolder"), host.Value("GameManager.pauseReasonText") });
+        Assert.Equal(new[] { "False", "active", "YOUR TABLE BROKE!", "active" }, new[] { host.Value("GameManager.gameOn"), host.Value("GameManager.pauseCrushHolder"), host.Value("GameManager.pauseReasonText"), host.Value("GameManager.pauseCrushPublishButton") });
         Assert.Equal(new[] { "4", "100", "True" }, new[] { host.Value("GameManager.diamonds"), host.Value("Collection.tableDurability"), host.Value("GameManager.gameOn", 1) });
         Assert.Equal(new[] { "inactive", "5" }, new[] { host.Value("GameManager.currentObject"), host.Value("Day") });
 
         var discarding = new Host(Host.Returning(("TableDurability", 4f)));
         discarding.Run(pause + "click GameManager.Discard\nwait 1.5\nprint GameManager.pauseCrushHolder\nprint GameManager.allButtons\nprefs failCrushes\nprefs Day\n", seed: 5);
         Assert.Equal(new[] { "inactive", "active", "1", "4" }, new[] { discarding.Value("GameManager.pauseCrushHolder", 1), discarding.Value("GameManager.allButtons"), discarding.Value("failCrushes"), discarding.Value("Day") });
+
+        var publishing = new Host(Host.Returning(("TableDurability", 4f)));
+        publishing.Run("print GameManager.pauseCrushHolder\n" + pause + "click GameManager.PublishUnfinishedVideo\nwait 3\nprint GameManager.UploadScreen\nprefs Day\n", seed: 5);
+        Assert.Equal(new[] { "inactive", "active", "active", "5" }, new[] { publishing.Value("GameManager.pauseCrushHolder"), publishing.Value("GameManager.pauseCrushHolder", 1), publishing.Value("GameManager.UploadScreen"), publishing.Value("Day") });
     }
 
     [Fact]

@@ -50,7 +50,8 @@ public class ExtrasTests
         var host = new Host(Host.Returning());
         const string script = "click GameManager.ClickOfferAdForDiamonds\nprint GameManager.diamondWindow\nclick GameManager.WathAnAdFromTheOffer\nwait 1\nprint GameManager.diamonds\n"
             + "click GameManager.OfferAdForChests\nclick GameManager.WathAnAdFromTheOffer\nwait 1\nprint GameManager.treasureChests\nprint GameManager.popUpMessageText\n";
-        host.Run(script);
+        host.Run(script + "print Analytics.events\n");
+        Assert.Equal("[RewardedAdvert Diamonds=1, RewardedAdvert Chest=1]", host.Value("Analytics.events"));
         Assert.Equal(new[] { "active", "17", "1" }, new[] { host.Value("GameManager.diamondWindow"), host.Value("GameManager.diamonds"), host.Value("GameManager.treasureChests") });
 
         var noAds = new Host(Host.Returning());

@@ -20,10 +20,12 @@ public class MenuTests
         var host = new Host(Host.Returning());
         host.Run("click GameManager.StatisticsOnOff\nclick GameManager.OpenSettings\nprint GameManager.settingsHolder\nclick GameManager.AudioOnOff\nprefs AudioOn\nprint AudioListener.volume\n"
             + "click GameManager.AdsOnOff\nprint GameManager.popUpMessageText\nclick GameManager.AutoLoginSwitch\nprefs AutoLogin\nclick GameManager.CloseSettings\nwait 1\nprint GameManager.settingsHolder\n"
+            + "click GameManager.OpenSettings\nclick GameManager.CloseSettings\nwait 1\nprint GameManager.settingsHolder\nclick GameManager.OpenSettings\nkey escape\nwait 1\nprint GameManager.settingsHolder\n"
             + "key escape\nprint GameManager.statistics\nkey escape\nprint GameManager.areYouSureToQuitHolder\nkey escape\nprint GameManager.areYouSureToQuitHolder\n"
             + "click GameManager.OpenQuitMenu\nclick GameManager.QuitGame\nprint Application.quitRequested\n");
         Assert.Equal(new[] { "active", "0", "0", "ANY PURCHASE DISABLES ADS", "1", "inactive" }, new[] { host.Value("GameManager.settingsHolder"), host.Value("AudioOn"), host.Value("AudioListener.volume"),
             host.Value("GameManager.popUpMessageText"), host.Value("AutoLogin"), host.Value("GameManager.settingsHolder", 1) });
+        Assert.Equal(new[] { "inactive", "inactive" }, host.Values("GameManager.settingsHolder").Skip(2));
         Assert.Equal(new[] { "inactive", "active", "inactive", "True" }, new[] { host.Value("GameManager.statistics"), host.Value("GameManager.areYouSureToQuitHolder"),
             host.Value("GameManager.areYouSureToQuitHolder", 1), host.Value("Application.quitRequested") });
 
@@ -45,9 +47,10 @@ public class MenuTests
     [Fact]
     public void ASignedInPlayersCrushesAndRatingsReachAchievementsLeaderboardsAndAnalytics()
     {
-        var host = new Host(Host.Returning(("AutoLogin", 1)));
-        host.Run(ReportTests.MakeVideo + "click GameManager.ReportCommentsView\nclick Comments.DisikeComment1\nclick GameManager.ClickCloseReport\n"
+        var host = new Host(Host.Returning(("AutoLogin", 1), ("ClaimedFreeGift", 1)));
+        host.Run(ReportTests.MakeVideo + "press GameManager.reportLeaderboardButton\npress GameManager.reportAchiButton\nprint Social.shownUI\nclick GameManager.ReportCommentsView\nclick Comments.DisikeComment1\nclick GameManager.ClickCloseReport\n"
             + "print Social.achievements\nprint Social.scores\nprint Analytics.events\n", seed: 5);
+        Assert.Equal("[leaderboards, achievements]", host.Value("Social.shownUI"));
         Assert.Equal("achiCrushedClock: 100, achiCollector: 1, achiTotalCrushes: 1, achiSubscribers: 257, achiCommentStreak: 1", host.Value("Social.achievements"));
         Assert.Equal("leaderboardSubscribers: 257, leaderboardCrushes: 1, leaderboardCommentStreak: 0, leaderboardCollector: 1", host.Value("Social.scores"));
         Assert.Equal("[Crushes Crushes=1, CommentRateCorrect Correct=1, CommentRateTotal Total=1]", host.Value("Analytics.events"));

@@ -72,7 +72,7 @@ public partial class GameManager : MonoBehaviour
         if (sponsoredCrush == false)
         {
             pauseCrushMessageText.text = "PUBLISH UNFINISHED VIDEO?";
-            pauseCrushPublishButton.SetActive(false);
+            pauseCrushPublishButton.SetActive(true);
             pauseCrushUnableToPublishButton.SetActive(false);
 
             if (DataCollection.amountOfUnfinishedCrushes >= 2)

@@ -854,6 +854,7 @@ public partial class GameManager : MonoBehaviour {
        SoundManager.soundInstance.CurtainShowSoundFunction();
        diamondWindowAnim.SetInteger ("State", 0);
        diamondWindow.SetActive(true);
+       DataCollection.dataInstance.ChangeAdSource("Diamonds");
 
        offerAdDesText.text = "10 RARE DIAMONDS";
        offerAdPrizeAmountText.text = "10";
@@ -867,6 +868,7 @@ public partial class GameManager : MonoBehaviour {
         SoundManager.soundInstance.CurtainShowSoundFunction();
         diamondWindowAnim.SetInteger ("State", 0);
         diamondWindow.SetActive(true);
+        DataCollection.dataInstance.ChangeAdSource("Chest");
 
         offerAdDesText.text = "1 TREASURE CHEST";
         offerAdPrizeAmountText.text = "1";

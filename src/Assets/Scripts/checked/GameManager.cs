@@ -131,7 +131,7 @@ public partial class GameManager : MonoBehaviour
 			}
 			if (PlayerPrefs.HasKey("Slot1item"))
 			{
-				randomSlot1item = PlayerPrefs.GetInt("Slot1item");
+				randomSlot1item = eligibleObjects.IndexOf(allObjects[PlayerPrefs.GetInt("Slot1item")]);
 			}
 			else
 			{
@@ -139,7 +139,7 @@ public partial class GameManager : MonoBehaviour
 			}
 			if (PlayerPrefs.HasKey("Slot2item"))
 			{
-				randomSlot2item = PlayerPrefs.GetInt("Slot2item");
+				randomSlot2item = eligibleObjects.IndexOf(allObjects[PlayerPrefs.GetInt("Slot2item")]);
 			}
 			else
 			{
@@ -147,7 +147,7 @@ public partial class GameManager : MonoBehaviour
 			}
 			if (PlayerPrefs.HasKey("Slot3item"))
 			{
-				randomSlot3item = PlayerPrefs.GetInt("Slot3item");
+				randomSlot3item = eligibleObjects.IndexOf(allObjects[PlayerPrefs.GetInt("Slot3item")]);
 			}
 			else
 			{
@@ -155,7 +155,7 @@ public partial class GameManager : MonoBehaviour
 			}
 			if (PlayerPrefs.HasKey("Slot4item"))
 			{
-				randomSlot4item = PlayerPrefs.GetInt("Slot4item");
+				randomSlot4item = eligibleObjects.IndexOf(allObjects[PlayerPrefs.GetInt("Slot4item")]);
 			}
 			else
 			{
@@ -163,7 +163,7 @@ public partial class GameManager : MonoBehaviour
 			}
 			if (PlayerPrefs.HasKey("Slot5item"))
 			{
-				randomSlot5item = PlayerPrefs.GetInt("Slot5item");
+				randomSlot5item = eligibleObjects.IndexOf(allObjects[PlayerPrefs.GetInt("Slot5item")]);
 			}
 			else
 			{
@@ -699,7 +699,7 @@ public partial class GameManager : MonoBehaviour
 					{
 						randomSlot1item = 9;
 					}
-					PlayerPrefs.SetInt("Slot1item", randomSlot1item);
+					PlayerPrefs.SetInt("Slot1item", allObjects.IndexOf(eligibleObjects[randomSlot1item]));
 				}
 
 				Image slot1item = itemSlot1.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>();
@@ -790,7 +790,7 @@ public partial class GameManager : MonoBehaviour
 					{
 						randomSlot2item = 10;
 					}
-					PlayerPrefs.SetInt("Slot2item", randomSlot2item);
+					PlayerPrefs.SetInt("Slot2item", allObjects.IndexOf(eligibleObjects[randomSlot2item]));
 				}
 
 				if (thisIsCheatBuild && completedTutorial && forcedSlot2item >= 0)
@@ -889,7 +889,7 @@ public partial class GameManager : MonoBehaviour
 						{
 							randomSlot3item = 3;
 						}
-						PlayerPrefs.SetInt("Slot3item", randomSlot3item);
+						PlayerPrefs.SetInt("Slot3item", allObjects.IndexOf(eligibleObjects[randomSlot3item]));
 					}
 
 					Image slot3item = itemSlot3.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>();
@@ -991,7 +991,7 @@ public partial class GameManager : MonoBehaviour
 						{
 							randomSlot4item = 3;
 						}
-						PlayerPrefs.SetInt("Slot4item", randomSlot4item);
+						PlayerPrefs.SetInt("Slot4item", allObjects.IndexOf(eligibleObjects[randomSlot4item]));
 					}
 
 					Image slot4item = itemSlot4.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>();
@@ -1093,7 +1093,7 @@ public partial class GameManager : MonoBehaviour
 						{
 							randomSlot5item = 3;
 						}
-						PlayerPrefs.SetInt("Slot5item", randomSlot5item);
+						PlayerPrefs.SetInt("Slot5item", allObjects.IndexOf(eligibleObjects[randomSlot5item]));
 					}
 
 					Image slot5item = itemSlot5.transform.GetChild(0).transform.GetChild(0).GetComponent<Image>();
