@@ -197,7 +197,12 @@ static class Play
             holder.transform.position = itemPosition;
             applied.Add((child.AddComponent<BoxCollider2D>(), scene.GetProperty("itemCollider")));
             foreach (var c in item.EnumerateObject().Where(p => p.Name != "name" && p.Name != "allObjects"))
-                applied.Add(((c.Name == "ItemUnlockRequirement" ? holder : child).AddComponent(FindType(c.Name)), c.Value));
+            {
+                var component = (c.Name == "ItemUnlockRequirement" ? holder : child).AddComponent(FindType(c.Name));
+                // the values every item shares ("itemDefaults"), then the item's own
+                if (scene.GetProperty("itemDefaults").TryGetProperty(c.Name, out var shared)) applied.Add((component, shared));
+                applied.Add((component, c.Value));
+            }
         }
         foreach (var (component, values) in applied) Apply(component, values);
         named["GameManager"].GetComponent<GameManager>().allObjects = holders;

@@ -36,8 +36,8 @@ public class CrushTests
     {
         var host = new Host(Host.Returning(("TableDurability", 4f)));
         const string pause = Choose + "click GameManager.SelectItem2\nprint GameManager.currentObjectHolder.name\nhold 3\nprint GameManager.gameOn\nwait 1.5\nprint GameManager.pauseCrushHolder\nprint GameManager.pauseReasonText\nprint GameManager.pauseCrushPublishButton\n";
-        host.Run(pause + "click GameManager.PayDiamondsForContinueCrush\nprint GameManager.diamonds\nprint Collection.tableDurability\nprint GameManager.gameOn\nhold 4\nprint GameManager.currentObject\nprefs Day\n", seed: 5);
-        Assert.Equal("Firework_TR4_COL1V", host.Value("GameManager.currentObjectHolder.name"));
+        host.Run(pause + "click GameManager.PayDiamondsForContinueCrush\nprint GameManager.diamonds\nprint Collection.tableDurability\nprint GameManager.gameOn\nhold 8\nprint GameManager.currentObject\nprefs Day\n", seed: 5);
+        Assert.Equal("Phone_TR7_COL1V", host.Value("GameManager.currentObjectHolder.name"));
         Assert.Equal(new[] { "False", "active", "YOUR TABLE BROKE!", "active" }, new[] { host.Value("GameManager.gameOn"), host.Value("GameManager.pauseCrushHolder"), host.Value("GameManager.pauseReasonText"), host.Value("GameManager.pauseCrushPublishButton") });
         Assert.Equal(new[] { "4", "100", "True" }, new[] { host.Value("GameManager.diamonds"), host.Value("Collection.tableDurability"), host.Value("GameManager.gameOn", 1) });
         Assert.Equal(new[] { "inactive", "5" }, new[] { host.Value("GameManager.currentObject"), host.Value("Day") });

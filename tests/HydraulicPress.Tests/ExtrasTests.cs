@@ -13,8 +13,8 @@ public class ExtrasTests
             + ReportTests.MakeVideo.Substring(ReportTests.MakeVideo.IndexOf("hold")) + "print GameManager.money\nclick Mail.AddReward true\nprint GameManager.money\nprint GameManager.diamonds\n"
             + "click Mail.AddReward false\nprint GameManager.money\n", seed: 5);
         Assert.Equal("", host.Errors);
-        Assert.Equal(new[] { "active", "15", "Camera Inc:", "active", "7" }, new[] { host.Value("Mail.mailHolder"), host.Value("Mail.rewardText"), host.Value("Mail.mailSenderText"), host.Value("Mail.areYouSureRerollHolder"), host.Value("GameManager.diamonds") });
-        Assert.Equal(new[] { "inactive", "7", "Camera_TR1_COLXV" }, new[] { host.Value("Mail.mailHolder", 1), host.Value("CurrentMailItemIndex"), host.Value("GameManager.currentObjectHolder.name") });
+        Assert.Equal(new[] { "active", "15", "Chips Inc:", "active", "7" }, new[] { host.Value("Mail.mailHolder"), host.Value("Mail.rewardText"), host.Value("Mail.mailSenderText"), host.Value("Mail.areYouSureRerollHolder"), host.Value("GameManager.diamonds") });
+        Assert.Equal(new[] { "inactive", "7", "Chips_TR4_COLXV" }, new[] { host.Value("Mail.mailHolder", 1), host.Value("CurrentMailItemIndex"), host.Value("GameManager.currentObjectHolder.name") });
         var money = host.Values("GameManager.money").Select(int.Parse).ToArray();
         Assert.Equal(new[] { money[0] + 30, money[0] + 30 }, money.Skip(1));
         Assert.Equal("4", host.Value("GameManager.diamonds", 1));

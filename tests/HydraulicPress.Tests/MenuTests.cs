@@ -49,9 +49,9 @@ public class MenuTests
     {
         var host = new Host(Host.Returning(("AutoLogin", 1), ("ClaimedFreeGift", 1)));
         host.Run(ReportTests.MakeVideo + "press GameManager.reportLeaderboardButton\npress GameManager.reportAchiButton\nprint Social.shownUI\nclick GameManager.ReportCommentsView\nclick Comments.DisikeComment1\nclick GameManager.ClickCloseReport\n"
-            + "print Social.achievements\nprint Social.scores\nprint Analytics.events\n", seed: 5);
+            + "print Social.achievements\nprint Social.scores\nprint Analytics.events\n", seed: 7);
         Assert.Equal("[leaderboards, achievements]", host.Value("Social.shownUI"));
-        Assert.Equal("achiCrushedClock: 100, achiCollector: 1, achiTotalCrushes: 1, achiSubscribers: 257, achiCommentStreak: 1", host.Value("Social.achievements"));
+        Assert.Equal("achiCrushedCrate: 100, achiCollector: 1, achiTotalCrushes: 1, achiSubscribers: 257, achiCommentStreak: 1", host.Value("Social.achievements"));
         Assert.Equal("leaderboardSubscribers: 257, leaderboardCrushes: 1, leaderboardCommentStreak: 0, leaderboardCollector: 1", host.Value("Social.scores"));
         Assert.Equal("[Crushes Crushes=1, CommentRateCorrect Correct=1, CommentRateTotal Total=1]", host.Value("Analytics.events"));
 

@@ -50,6 +50,6 @@ public class WorkshopStoreTests
             host.Run(ReportTests.MakeVideo + "print Collection.tableDurability\n", seed: 5);
             return host.Value("Collection.tableDurability");
         }
-        Assert.Equal(new[] { "25", "50" }, new[] { TableAfterCrush(0), TableAfterCrush(1) });
+        Assert.Equal(new[] { "39.8", "64.8" }, new[] { TableAfterCrush(0), TableAfterCrush(1) });
     }
 }
