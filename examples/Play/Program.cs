@@ -185,6 +185,7 @@ static class Play
         }
         var holders = new List<GameObject>();
         var itemPosition = (Vector3)Value(scene.GetProperty("itemPosition"), typeof(Vector3));
+        var itemDefaults = scene.GetProperty("itemDefaults"); // the values every item shares, applied before the item's own
         foreach (var item in scene.GetProperty("items").EnumerateArray())
         {
             var holder = new GameObject(item.GetProperty("name").GetString());
@@ -199,8 +200,7 @@ static class Play
             foreach (var c in item.EnumerateObject().Where(p => p.Name != "name" && p.Name != "allObjects"))
             {
                 var component = (c.Name == "ItemUnlockRequirement" ? holder : child).AddComponent(FindType(c.Name));
-                // the values every item shares ("itemDefaults"), then the item's own
-                if (scene.GetProperty("itemDefaults").TryGetProperty(c.Name, out var shared)) applied.Add((component, shared));
+                if (itemDefaults.TryGetProperty(c.Name, out var shared)) applied.Add((component, shared));
                 applied.Add((component, c.Value));
             }
         }
