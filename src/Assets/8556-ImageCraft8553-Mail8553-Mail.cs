@@ -231,7 +231,7 @@ public class Mail : MonoBehaviour
         SoundManager.soundInstance.ClickSoundFunction();
 
         bool rerolledItemIsNew = false;
-        rerolledItemIsNew = GameManager.gameInstance.IsRequestedItemDestroyed(selectedObject);
+        rerolledItemIsNew = !GameManager.gameInstance.IsRequestedItemDestroyed(selectedObject);
 
         if (GameManager.diamonds >= 2) //Has diamonds? 
         {
@@ -447,7 +447,7 @@ public class Mail : MonoBehaviour
 
         if (newItem)
         {
-            int addReward = Random.Range(2, 3);
+            int addReward = Random.Range(2, 4);
             currentReward += addReward * 5;
 
             if (GameManager.subscribers > 1000)

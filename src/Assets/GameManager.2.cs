@@ -357,6 +357,7 @@ public partial class GameManager : MonoBehaviour
 
         dailyReportItemTabState1.SetActive(false);
         dailyReportItemTabState2.SetActive(false);
+        dailyReportDoubledPrice.SetActive(false);
 
         dailyReportVirality0.SetActive(false);
         dailyReportVirality1.SetActive(false);
@@ -717,6 +718,7 @@ public partial class GameManager : MonoBehaviour
         itemInfoState0.SetActive(false);
         itemInfoState1.SetActive(false);
         itemInfoState2.SetActive(false);
+        itemInfoDoubledPrice.SetActive(false);
 
 
         itemInfoViralityUnknown.SetActive(false);

@@ -8,16 +8,16 @@ public class ExtrasTests
     {
         var host = new Host(Host.Returning(("DaysTillMail", 1)));
         host.Run(ReportTests.MakeVideo + "click GameManager.ClickCloseReport\nwait 1\nprint Mail.mailHolder\nprint Mail.rewardText\nclick Mail.OpenLetter\nwait 1\nprint Mail.mailSenderText\n"
-            + "click Mail.RerollMailItem\nprint Mail.areYouSureRerollHolder\nclick Mail.ImNotSureToReroll\nprint GameManager.diamonds\n"
+            + "click Mail.RerollMailItem\nprint Mail.areYouSureRerollHolder\nprint GameManager.diamonds\nwait 2.5\nprint Mail.mailSenderText\n"
             + "click Mail.AcceptLetter\nwait 2\nprint Mail.mailHolder\nprefs CurrentMailItemIndex\nclick GameManager.StartSponsorCrush\nwait 1.5\nprint GameManager.currentObjectHolder.name\n"
             + ReportTests.MakeVideo.Substring(ReportTests.MakeVideo.IndexOf("hold")) + "print GameManager.money\nclick Mail.AddReward true\nprint GameManager.money\nprint GameManager.diamonds\n"
             + "click Mail.AddReward false\nprint GameManager.money\n", seed: 5);
         Assert.Equal("", host.Errors);
-        Assert.Equal(new[] { "active", "15", "Chips Inc:", "active", "7" }, new[] { host.Value("Mail.mailHolder"), host.Value("Mail.rewardText"), host.Value("Mail.mailSenderText"), host.Value("Mail.areYouSureRerollHolder"), host.Value("GameManager.diamonds") });
-        Assert.Equal(new[] { "inactive", "7", "Chips_TR4_COLXV" }, new[] { host.Value("Mail.mailHolder", 1), host.Value("CurrentMailItemIndex"), host.Value("GameManager.currentObjectHolder.name") });
+        Assert.Equal(new[] { "active", "15", "Chips Inc:", "inactive", "5", "Candy Inc:" }, new[] { host.Value("Mail.mailHolder"), host.Value("Mail.rewardText"), host.Value("Mail.mailSenderText"), host.Value("Mail.areYouSureRerollHolder"), host.Value("GameManager.diamonds"), host.Value("Mail.mailSenderText", 1) });
+        Assert.Equal(new[] { "inactive", "8", "Candy_TR5_COLXV" }, new[] { host.Value("Mail.mailHolder", 1), host.Value("CurrentMailItemIndex"), host.Value("GameManager.currentObjectHolder.name") });
         var money = host.Values("GameManager.money").Select(int.Parse).ToArray();
         Assert.Equal(new[] { money[0] + 30, money[0] + 30 }, money.Skip(1));
-        Assert.Equal("4", host.Value("GameManager.diamonds", 1));
+        Assert.Equal("2", host.Value("GameManager.diamonds", 1));
 
         var poor = new Host(Host.Returning(("DaysTillMail", 1), ("Test", 1)));
         poor.Run(ReportTests.MakeVideo + "click GameManager.ClickCloseReport\nwait 1\nclick Mail.RerollMailItem\nprint GameManager.diamondWindow\nprint Mail.areYouSureRerollHolder\n", seed: 5);

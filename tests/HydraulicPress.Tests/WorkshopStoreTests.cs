@@ -36,9 +36,10 @@ public class WorkshopStoreTests
         var bought = new[] { host.Value("GameManager.diamonds"), host.Value("GameManager.freezes"), host.Value("GameManager.repairs") };
         Assert.Equal(new[] { "active", "N/A", "N/A" }, new[] { host.Value("GameManager.diamondWindow"), host.Value("GameManager.brirarioRepairerPriceText"), host.Value("GameManager.renvivoPriceText") });
 
-        host.Run("print GameManager.money\nprint GameManager.diamonds\nprint GameManager.freezes\nprint GameManager.repairs\nprint GameManager.hasCam2\n");
+        host.Run("print GameManager.money\nprint GameManager.diamonds\nprint GameManager.freezes\nprint GameManager.repairs\nprint GameManager.hasCam2\nclick GameManager.ClickPurchaseItemButton Cam1\nprint GameManager.storeConfirmPurchaseWindow\nprint GameManager.currentCamInt\n");
         Assert.Equal(new[] { "225" }.Concat(bought).Append("True"), new[] { host.Value("GameManager.money"), host.Value("GameManager.diamonds"), host.Value("GameManager.freezes"), host.Value("GameManager.repairs"), host.Value("GameManager.hasCam2") });
         Assert.Equal("7", bought[0]);
+        Assert.Equal(new[] { "inactive", "1" }, new[] { host.Value("GameManager.storeConfirmPurchaseWindow"), host.Value("GameManager.currentCamInt") });
     }
 
     [Fact]

@@ -457,7 +457,7 @@ public class Comments : MonoBehaviour {
 	}
 
 	public void AddHappinessFromComment(){
-		float happinessDonation = PlayerPrefs.GetInt (DataCollection.commentsCurrentStreak) / 4;
+		float happinessDonation = PlayerPrefs.GetInt (DataCollection.commentsCurrentStreak) / 4f;
 
 		GameManager.happiness += happinessDonation;
 

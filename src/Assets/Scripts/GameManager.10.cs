@@ -110,8 +110,6 @@ public partial class GameManager : MonoBehaviour {
 
     public void OpenCredits()
     {
-        SoundManager.soundInstance.ClickSoundFunction();
-        SoundManager.soundInstance.CurtainShowSoundFunction();
         OpenVellemexScreen();
     }
 

@@ -33,6 +33,7 @@ public partial class GameManager : MonoBehaviour
             {
                 currentCamInt = 1;
                 hasCam1 = true;
+                PlayerPrefs.SetInt("Cam1", 1);
             }
         } else {
             if(!completedTutorial)
@@ -41,6 +42,7 @@ public partial class GameManager : MonoBehaviour
             } else {
                 currentCamInt = 1;
                 hasCam1 = true;
+                PlayerPrefs.SetInt("Cam1", 1);
             }
         }
 

@@ -314,7 +314,7 @@ public partial class GameManager : MonoBehaviour
                 int camNum = num;
                 if(camNum < 8)
                 {
-                    camNum = 10;
+                    camNum = 8;
                 }
                 ShakeCamera(camNum, false); 
                 Collection.collectionInstance.DamageStuffFromExplosion(num);
@@ -386,7 +386,7 @@ public partial class GameManager : MonoBehaviour
                 SaveMoney();
                 StartCoroutine(AddDiamondMidGameOrder(10));
                 DataCollection.dataInstance.AddData(DataCollection.currencyDiamondsFromIngame, 10);
-                DataCollection.dataInstance.AddData(DataCollection.extrasDiamondPopUpsCollected, 10);
+                DataCollection.dataInstance.AddData(DataCollection.extrasDiamondPopUpsCollected, 1);
                 PlayerPrefs.SetInt("HasClickedDiamondPackPopUp", 1);
             }
             if (randomMidgameBonus == 7)

@@ -130,6 +130,7 @@ public partial class GameManager : MonoBehaviour
 				if (chooseItemWindow.activeInHierarchy) 
 				{
 					currentWindow = "showchooseitem";
+					currentTrendStreakHolder.SetActive(true);
 				}
 				EnterMainmenuStuff ();
 				returnCheck = true;

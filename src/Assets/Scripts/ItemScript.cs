@@ -546,7 +546,7 @@ public class ItemScript : MonoBehaviour {
                 }
             }
 
-            if (!stopCrushIntentionally)
+            if (!stopCrushIntentionally && !broke)
             {
                 if (transform.localScale.y <= minY)
                 {

@@ -2402,6 +2402,7 @@ public class Collection : MonoBehaviour {
 
 
         ActivateMoneyAddItem();
+        currentlyAddingMoneyVisually = false;
 
         if (addingMoney == true)
         {
@@ -2429,7 +2430,6 @@ public class Collection : MonoBehaviour {
                 GameManager.gameInstance.UpdateMoney(GameManager.money, false, true);
             }
         }
-        currentlyAddingMoneyVisually = false;
     }
 
     public void AddSubsVisually(int amount)
