@@ -363,7 +363,7 @@ public class DataCollection : MonoBehaviour
         commentsTotalFailedRatesText.text = Collection.grandsAndMillions(PlayerPrefs.GetInt(commentsTotalFailedRates)) + string.Empty;
         if (PlayerPrefs.GetInt(overViewAllTimeLikes) > 0 || PlayerPrefs.GetInt(overViewAllTimeDislikes) > 0)
         {
-            statisticsLikeBar.rectTransform.localScale = new Vector3(PlayerPrefs.GetInt(overViewAllTimeLikes)/((float)PlayerPrefs.GetInt(overViewAllTimeLikes) + (float)PlayerPrefs.GetInt(overViewAllTimeDislikes)), 1, 1);
+            statisticsLikeBar.rectTransform.localScale = new Vector3(PlayerPrefs.GetInt(overViewAllTimeLikes)/((float)PlayerPrefs.GetInt(overViewAllTimeLikes) + PlayerPrefs.GetInt(overViewAllTimeDislikes)), 1, 1);
         }
 
         //Items

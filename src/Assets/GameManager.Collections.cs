@@ -277,7 +277,7 @@ public partial class GameManager : MonoBehaviour {
 	public void RefreshAllCollectionsMenuVisuals() {
 		//update collection 1 visuals
 		collection1progressText.text = amountOfCrushedItemsCollection1independent+"/"+collectionTab1items.transform.GetChild(0).childCount;
-		float progress1 = (float)amountOfCrushedItemsCollection1independent / (float)25;
+		float progress1 = (float)amountOfCrushedItemsCollection1independent / 25;
 		if (progress1 < 0.33f) {
 			collection1progressCornerImage.sprite = redCornerSprite;
 		}
@@ -294,7 +294,7 @@ public partial class GameManager : MonoBehaviour {
 		//update collection 2 visuals
 		if (hasAccessToCollection2) {
 			collection2progressText.text = amountOfCrushedItemsCollection2independent+"/"+25;
-			float progress2 = (float)amountOfCrushedItemsCollection2independent / (float)25;
+			float progress2 = (float)amountOfCrushedItemsCollection2independent / 25;
 			if (progress2 < 0.33f) {
 				collection2progressCornerImage.sprite = redCornerSprite;
 			}
@@ -315,7 +315,7 @@ public partial class GameManager : MonoBehaviour {
 		//update collection 3 visuals
 		if (hasAccessToCollection3) {
 			collection3progressText.text = amountOfCrushedItemsCollection3independent+"/"+25;
-			float progress3 = (float)amountOfCrushedItemsCollection3independent / (float)25;
+			float progress3 = (float)amountOfCrushedItemsCollection3independent / 25;
 			if (progress3 < 0.33f) {
 				collection3progressCornerImage.sprite = redCornerSprite;
 			}
@@ -336,7 +336,7 @@ public partial class GameManager : MonoBehaviour {
 		//update collection 4 visuals
 		if (hasAccessToCollection4) {
 			collection4progressText.text = amountOfCrushedItemsCollection4independent+"/"+25;
-			float progress4 = (float)amountOfCrushedItemsCollection4independent / (float)25;
+			float progress4 = (float)amountOfCrushedItemsCollection4independent / 25;
 			if (progress4 < 0.33f) {
 				collection4progressCornerImage.sprite = redCornerSprite;
 			}
@@ -357,7 +357,7 @@ public partial class GameManager : MonoBehaviour {
 		//update collection 5 visuals
 		if (hasAccessToCollection5) {
 			collection5progressText.text = amountOfCrushedItemsCollection5independent+"/"+25;
-			float progress5 = (float)amountOfCrushedItemsCollection5independent / (float)25;
+			float progress5 = (float)amountOfCrushedItemsCollection5independent / 25;
 			if (progress5 < 0.33f) {
 				collection5progressCornerImage.sprite = redCornerSprite;
 			}
@@ -378,7 +378,7 @@ public partial class GameManager : MonoBehaviour {
 		//update collection 6 visuals
 		if (hasAccessToCollection6) {
 			collection6progressText.text = amountOfCrushedItemsCollection6independent+"/"+25;
-			float progress6 = (float)amountOfCrushedItemsCollection6independent / (float)25;
+			float progress6 = (float)amountOfCrushedItemsCollection6independent / 25;
 			if (progress6 < 0.33f) {
 				collection6progressCornerImage.sprite = redCornerSprite;
 			}
@@ -398,7 +398,7 @@ public partial class GameManager : MonoBehaviour {
 		
 		//update collection X visuals
 		collectionXprogressText.text = amountOfCrushedItemsCollectionXindependent+"/"+collectionTabXitems.transform.GetChild(0).childCount;
-		float progressX = (float)amountOfCrushedItemsCollectionXindependent / (float)colXobjects.Count;
+		float progressX = (float)amountOfCrushedItemsCollectionXindependent / colXobjects.Count;
 		if (progressX < 0.33f) {
 			collectionXprogressCornerImage.sprite = redCornerSprite;
 		}
@@ -436,29 +436,29 @@ public partial class GameManager : MonoBehaviour {
 		col6objects.Clear();
 		colXobjects.Clear();
 		
-		foreach(GameObject darObj in allObjects) {
-			string darObjName = "COL"+darObj.name[darObj.name.Length-2]; //gets the figure just before _V because an item's name is SHAPE_COLnumber_V
+		foreach(GameObject obj in allObjects) {
+			string collectionName = "COL"+obj.name[obj.name.Length-2]; //gets the figure just before _V because an item's name is SHAPE_COLnumber_V
 			
-			if (darObjName == "COL1"){
-				col1objects.Add(darObj);
+			if (collectionName == "COL1"){
+				col1objects.Add(obj);
 			}
-			else if (darObjName == "COL2"){
-				col2objects.Add(darObj);
+			else if (collectionName == "COL2"){
+				col2objects.Add(obj);
 			}
-			else if (darObjName == "COL3"){
-				col3objects.Add(darObj);
+			else if (collectionName == "COL3"){
+				col3objects.Add(obj);
 			}
-			else if (darObjName == "COL4"){
-				col4objects.Add(darObj);
+			else if (collectionName == "COL4"){
+				col4objects.Add(obj);
 			}
-			else if (darObjName == "COL5"){
-				col5objects.Add(darObj);
+			else if (collectionName == "COL5"){
+				col5objects.Add(obj);
 			}
-			else if (darObjName == "COL6"){
-				col6objects.Add(darObj);
+			else if (collectionName == "COL6"){
+				col6objects.Add(obj);
 			}
-			else if (darObjName == "COLX"){
-				colXobjects.Add(darObj);
+			else if (collectionName == "COLX"){
+				colXobjects.Add(obj);
 			}
 		}
 	}
@@ -563,11 +563,11 @@ public partial class GameManager : MonoBehaviour {
 			}
 		}
 		
-		foreach(GameObject darObj in collageObjectsList) {
+		foreach(GameObject obj in collageObjectsList) {
 			//make item slot
 			GameObject itemIcon = Instantiate(collectionItemSlot);
 			GameObject newObjectHolderParent = null;
-			string itemIconColCheck = "COL"+darObj.name[darObj.name.Length-2];
+			string itemIconColCheck = "COL"+obj.name[obj.name.Length-2];
 			
 			if (collageObjectsList == col1objects){
 				newObjectHolderParent = collectionTab1items.transform.GetChild(0).gameObject;
@@ -621,7 +621,7 @@ public partial class GameManager : MonoBehaviour {
 				GameObject newItemIndicatorObj = itemIcon.transform.GetChild(0).GetChild(2).gameObject;
 				
 				string itemIndicatorSaveString = PlayerPrefs.GetString("DiscoverySave");
-				if (itemIndicatorSaveString[allObjects.IndexOf(darObj)] == '1') {
+				if (itemIndicatorSaveString[allObjects.IndexOf(obj)] == '1') {
 					newItemIndicatorObj.SetActive(true);
 				}
 				else {
@@ -631,8 +631,8 @@ public partial class GameManager : MonoBehaviour {
 				
 				//Unlockable gameobjects ----------------------------
 				GameObject lockedItemIcon = itemIcon.transform.GetChild(0).GetChild(1).gameObject;
-				if (darObj.GetComponent<ItemUnlockRequirement>() != null) {
-					if (darObj.GetComponent<ItemUnlockRequirement>().ThisItemIsUnlocked()) {
+				if (obj.GetComponent<ItemUnlockRequirement>() != null) {
+					if (obj.GetComponent<ItemUnlockRequirement>().ThisItemIsUnlocked()) {
 						if (lockedItemIcon.activeInHierarchy)
 							lockedItemIcon.SetActive(false);
 					}
@@ -655,7 +655,7 @@ public partial class GameManager : MonoBehaviour {
 			
 			//give item proper sprite
 			Image itemIconImage = itemIcon.transform.GetChild(0).GetChild(0).GetComponent<Image>();
-			itemIconImage.sprite = darObj.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite;
+			itemIconImage.sprite = obj.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite;
 			itemIconImage.rectTransform.sizeDelta = new Vector2(itemIconImage.sprite.texture.width, itemIconImage.sprite.texture.height);
 			
 			//color item according to save
@@ -664,10 +664,10 @@ public partial class GameManager : MonoBehaviour {
 				//saveString
 				string saveString = PlayerPrefs.GetString("ItemSave");
 				
-				if (saveString[allObjects.IndexOf(darObj)] == '0') {
+				if (saveString[allObjects.IndexOf(obj)] == '0') {
 					itemIconImage.color = notFoundItemColor;
 				}
-				else if (saveString[allObjects.IndexOf(darObj)] == '1') {
+				else if (saveString[allObjects.IndexOf(obj)] == '1') {
 					itemIconImage.color = unCrushedItemColor;
 				}
 				else {

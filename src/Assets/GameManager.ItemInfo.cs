@@ -206,9 +206,9 @@ public partial class GameManager : MonoBehaviour
             Collection.collectionInstance.UpdateFillsAllTheTime();
         }
     }
-    public void Fuck(GameObject g) 
+    public void SetItemIndexInAllObjects(GameObject g) 
     {
-        vittu = allObjects.IndexOf(g);
+        itemIndexInAllObjects = allObjects.IndexOf(g);
     }
     public void ClickItemInCollection()
     {
@@ -864,8 +864,7 @@ public partial class GameManager : MonoBehaviour
     #region TutorialMethods
     public int GetRequestedItemIndexInAllObjects(GameObject requestedObj) 
     {
-        int item = allObjects.IndexOf(requestedObj);
-        return item;
+        return allObjects.IndexOf(requestedObj);
     }
     public bool IsRequestedItemDestroyed(GameObject requestedObject) 
     {

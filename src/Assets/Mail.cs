@@ -118,11 +118,7 @@ public class Mail : MonoBehaviour
     {
         if (daysTillMail == 0) //Handle sponsor coming after day
         {
-            int Random =1;
-            if (Random == 1)
-            {
-                MailIncoming();
-            }
+            MailIncoming();
         }
         if (daysTillMail == 1) //Reveal letter so its silent upon game start
         {
@@ -182,14 +178,14 @@ public class Mail : MonoBehaviour
     public void CheckNewItem() //There is gameobject, is it new?
     {
         selectedObject = mailItems[currentMailItemIndex]; //Get the mail sent gameobject
-        GameManager.gameInstance.Fuck(selectedObject); //Check if it is new item
+        GameManager.gameInstance.SetItemIndexInAllObjects(selectedObject); //Check if it is new item
 
         if (PlayerPrefs.HasKey("ItemSave"))
         {
             //if there is a purchase string
             string itemsBought = PlayerPrefs.GetString("ItemSave");
 
-            if (itemsBought[GameManager.vittu] == '0') //If the item hasnt been bought
+            if (itemsBought[GameManager.itemIndexInAllObjects] == '0') //If the item hasnt been bought
                 newItem = true;
             else
                 newItem = false;
@@ -399,51 +395,51 @@ public class Mail : MonoBehaviour
 
         currentReward = 5; //Initial amount
 
-        int gas = GameManager.subscribers/100;
+        int sponsorPayment = GameManager.subscribers/100;
 
         if (GameManager.subscribers > 500000)
-            gas = GameManager.subscribers/125; //100=1, 125=0.8
+            sponsorPayment = GameManager.subscribers/125; //100=1, 125=0.8
 
         if (GameManager.subscribers > 750000)
-            gas = GameManager.subscribers/150;
+            sponsorPayment = GameManager.subscribers/150;
 
         if (GameManager.subscribers > 1000000)
-            gas = GameManager.subscribers/175; //100=1, 175=0.5714
+            sponsorPayment = GameManager.subscribers/175; //100=1, 175=0.5714
 
         if (GameManager.subscribers > 2000000)
-            gas = GameManager.subscribers/200; //100=1, 200=0.5
+            sponsorPayment = GameManager.subscribers/200; //100=1, 200=0.5
 
         if (GameManager.subscribers > 5000000)
-            gas = GameManager.subscribers/250; //100=1, 250=0.4
+            sponsorPayment = GameManager.subscribers/250; //100=1, 250=0.4
 
         if (GameManager.subscribers > 10000000)
-            gas = GameManager.subscribers/300;
+            sponsorPayment = GameManager.subscribers/300;
 
-        if (gas < 5) //Hard floor
-            gas = 5;
+        if (sponsorPayment < 5) //Hard floor
+            sponsorPayment = 5;
 
         if (!newItem) //Minimize sponsor payment 1/4 if item is not new
-            gas /= 4;
+            sponsorPayment /= 4;
 
 
 
-        if (gas == 0)
-            gas = 1;
+        if (sponsorPayment == 0)
+            sponsorPayment = 1;
 
-        currentReward *= gas; //Amount value set according to   subscribers and previous gas calcs
+        currentReward *= sponsorPayment; //Amount value set according to   subscribers and previous sponsorPayment calcs
 
-        currentReward = gas;
+        currentReward = sponsorPayment;
         for (int i = 0; i < 100; i++) //Round up to a multiple of 5
         {
-            if (gas % 5 != 0)
+            if (sponsorPayment % 5 != 0)
             {
-                gas++;
+                sponsorPayment++;
                 i = 0;
             }
             else //It is divisible, stop for loop
                 i = 200;
         }
-        currentReward = gas;
+        currentReward = sponsorPayment;
 
         if (newItem)
         {

@@ -259,7 +259,7 @@ public class Comments : MonoBehaviour {
 		int cameraQualityViewer = (int)(Collection.cameraQualityViewerBase * Mathf.Pow(4,GameManager.currentCamInt));
 		if (GameManager.subscribers > cameraQualityViewer) {
 			int randomGoodOrBad_ = Random.Range (1, 3);
-			float cameraQualityDifference_ = (float)GameManager.subscribers / (float)cameraQualityViewer;
+			float cameraQualityDifference_ = (float)GameManager.subscribers / cameraQualityViewer;
 
 			if (cameraQualityDifference_ > 2.5f) {
 				if (randomGoodOrBad_ == 1) {
@@ -284,7 +284,7 @@ public class Comments : MonoBehaviour {
 			}
 		} else {
 			int randomGoodOrBad_ = Random.Range (1, 3);
-			float cameraQualityDifference_ = (float)GameManager.subscribers / (float)cameraQualityViewer;
+			float cameraQualityDifference_ = (float)GameManager.subscribers / cameraQualityViewer;
 
 			if (cameraQualityDifference_ > 0.8f) {
 				if (randomGoodOrBad_ == 1) {
@@ -443,7 +443,7 @@ public class Comments : MonoBehaviour {
 	private int subsFromSuccessfulLike(bool success){
 		int returnInt = 0;
 
-		returnInt = (int)((float)GameManager.gainedSubs * 0.04f);
+		returnInt = (int)(GameManager.gainedSubs * 0.04f);
 
 		if (returnInt < 1) {
 			returnInt = 1;

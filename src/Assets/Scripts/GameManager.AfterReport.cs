@@ -265,7 +265,7 @@ public partial class GameManager : MonoBehaviour
 			Image l_progressbar = newL_Item.transform.GetChild(4).GetChild(0).GetComponent<Image>();
 			Image l_progressbarFill = newL_Item.transform.GetChild(4).GetChild(0).GetChild(0).GetComponent<Image>();
 			Image l_progressbarOldProgress = newL_Item.transform.GetChild(4).GetChild(1).GetComponent<Image>();
-			float newProgress = ((float)g.GetComponent<ItemUnlockRequirement>().progress/(float)g.GetComponent<ItemUnlockRequirement>().requirementAmount);
+			float newProgress = ((float)g.GetComponent<ItemUnlockRequirement>().progress/g.GetComponent<ItemUnlockRequirement>().requirementAmount);
 			if(newProgress >= 1f){
 				newProgress = 1f;
 				l_itemProgressText.text = Collection.grandsAndMillions(g.GetComponent<ItemUnlockRequirement>().requirementAmount)+"/"+Collection.grandsAndMillions(g.GetComponent<ItemUnlockRequirement>().requirementAmount);
@@ -502,58 +502,58 @@ public partial class GameManager : MonoBehaviour
 		foreach(GameObject g in prizeBalls){
 			if(tempWinners>0){
 				StartCoroutine(ActivateRequestedObjectWithDelay(g));
-				GameObject cc = g.transform.GetChild(0).gameObject;
-				foreach(Transform child in cc.transform.GetChild(0).transform){
+				GameObject ballPrice = g.transform.GetChild(0).gameObject;
+				foreach(Transform child in ballPrice.transform.GetChild(0).transform){
 					child.gameObject.SetActive(false);
 				}
-				cc.transform.GetChild(0).GetComponent<Button>().interactable = true;
+				ballPrice.transform.GetChild(0).GetComponent<Button>().interactable = true;
 				
-				cc.GetComponent<BallPriceScript>().moneyReward = 0;
-				cc.GetComponent<BallPriceScript>().diamondReward = 0;
-				cc.GetComponent<BallPriceScript>().repairReward = 0;
-				cc.GetComponent<BallPriceScript>().freezeReward = 0;
+				ballPrice.GetComponent<BallPriceScript>().moneyReward = 0;
+				ballPrice.GetComponent<BallPriceScript>().diamondReward = 0;
+				ballPrice.GetComponent<BallPriceScript>().repairReward = 0;
+				ballPrice.GetComponent<BallPriceScript>().freezeReward = 0;
 				tempWinners-=1;
 				int l_prizeType = UnityEngine.Random.Range(1,101);	
 				if(l_prizeType >= 1 && l_prizeType <= 70){	//Money 70 percent chance	
-					cc.transform.GetChild(0).GetChild(0).gameObject.SetActive(true);	
-					int lb = subscribers/1000;
-					lb/=5;
-					if(lb == 0){
-						lb = 1;
+					ballPrice.transform.GetChild(0).GetChild(0).gameObject.SetActive(true);	
+					int moneyReward = subscribers/1000;
+					moneyReward/=5;
+					if(moneyReward == 0){
+						moneyReward = 1;
 					}
-					lb += UnityEngine.Random.Range(0,7);
-					if(lb > 100){
+					moneyReward += UnityEngine.Random.Range(0,7);
+					if(moneyReward > 100){
 						int l_temp = UnityEngine.Random.Range(1,3);
 						if(l_temp == 1){
-							lb += UnityEngine.Random.Range(0,30);
+							moneyReward += UnityEngine.Random.Range(0,30);
 						}else{
-							lb -= UnityEngine.Random.Range(20,50);
+							moneyReward -= UnityEngine.Random.Range(20,50);
 						}
 					}
-					if(lb >= 5){
+					if(moneyReward >= 5){
 						for(int l=0;l<100;l++){
-							if(lb%5!=0){
-								lb++;
+							if(moneyReward%5!=0){
+								moneyReward++;
 								l=0;
 							}else{
 								l=200;
 							}
 						}
 					}
-					if(lb>500){
-						lb=500;
+					if(moneyReward>500){
+						moneyReward=500;
 					}
-					cc.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = lb+"";
-					cc.GetComponent<BallPriceScript>().moneyReward = lb;
+					ballPrice.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = moneyReward+"";
+					ballPrice.GetComponent<BallPriceScript>().moneyReward = moneyReward;
 				}else if(l_prizeType >= 71 && l_prizeType <= 84){	//Diamond 14 percent chance
-					cc.transform.GetChild(0).GetChild(3).gameObject.SetActive(true);
-					cc.GetComponent<BallPriceScript>().diamondReward = 1;
+					ballPrice.transform.GetChild(0).GetChild(3).gameObject.SetActive(true);
+					ballPrice.GetComponent<BallPriceScript>().diamondReward = 1;
 				}else if(l_prizeType >=85 && l_prizeType <= 95){	//Repair 11 percent chance
-					cc.transform.GetChild(0).GetChild(1).gameObject.SetActive(true);
-					cc.GetComponent<BallPriceScript>().repairReward = 1;
+					ballPrice.transform.GetChild(0).GetChild(1).gameObject.SetActive(true);
+					ballPrice.GetComponent<BallPriceScript>().repairReward = 1;
 				}else if(l_prizeType >=96 && l_prizeType <= 110){	//Freeze 5 percent chance
-					cc.transform.GetChild(0).GetChild(2).gameObject.SetActive(true);
-					cc.GetComponent<BallPriceScript>().freezeReward = 1;
+					ballPrice.transform.GetChild(0).GetChild(2).gameObject.SetActive(true);
+					ballPrice.GetComponent<BallPriceScript>().freezeReward = 1;
 				}
 			}else{
 				break;

@@ -191,7 +191,7 @@ public partial class GameManager : MonoBehaviour
 						}
 						else
 						{
-							itemsToBeRemovedFromEligible.Add((GameObject)currentObject);
+							itemsToBeRemovedFromEligible.Add(currentObject);
 						}
 					}
 				}
@@ -199,7 +199,7 @@ public partial class GameManager : MonoBehaviour
 				{
 					foreach (GameObject currentObject in itemsToBeRemovedFromEligible)
 					{
-						eligibleObjects.Remove((GameObject)currentObject);
+						eligibleObjects.Remove(currentObject);
 					}
 				}
 				else

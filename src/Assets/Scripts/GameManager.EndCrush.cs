@@ -317,7 +317,7 @@ public partial class GameManager : MonoBehaviour
             // Happiness calculation keeps getting hammered with small amounts in different scenarios. 
 
             bool higherThanBase = true;
-            int viewerBase = (int)(Collection.cameraQualityViewerBase * (Mathf.Pow(4f, (float)currentCamInt)));
+            int viewerBase = (int)(Collection.cameraQualityViewerBase * (Mathf.Pow(4f, currentCamInt)));
             float playersCameraQualityNecessary = 1f;
             float playersCurrentQuality = 1f;
 
@@ -325,7 +325,7 @@ public partial class GameManager : MonoBehaviour
             {
                 if (subscribers > viewerBase) // If this is higher than the camera quality viewer base: It's ok. If not, it's not ok. So this part calculates how much the player meets the camera quality required. 
                 {
-                    playersCameraQualityNecessary = ((float)subscribers / (float)viewerBase);
+                    playersCameraQualityNecessary = ((float)subscribers / viewerBase);
                     higherThanBase = false;
 
                 }
@@ -334,7 +334,7 @@ public partial class GameManager : MonoBehaviour
                     higherThanBase = true;
 
                     // Handles the *2,3 etc. quality missing
-                    playersCurrentQuality = ((float)subscribers / (float)viewerBase);
+                    playersCurrentQuality = ((float)subscribers / viewerBase);
 
 
                 }
@@ -742,7 +742,7 @@ public partial class GameManager : MonoBehaviour
                 int dislikes = like_dislike_count - likes;
 
 
-                likeBar.rectTransform.localScale = new Vector3((float)likes / (float)like_dislike_count, 1, 1);
+                likeBar.rectTransform.localScale = new Vector3((float)likes / like_dislike_count, 1, 1);
 
 
 

@@ -498,8 +498,8 @@ public partial class GameManager : MonoBehaviour
                             }
                             else
                             {
-                                int numWow = Random.Range(1, 101);
-                                if (numWow < 50)
+                                int randomPercent = Random.Range(1, 101);
+                                if (randomPercent < 50)
                                 {
                                     randomStartBonus = 3;
                                 }
@@ -511,8 +511,8 @@ public partial class GameManager : MonoBehaviour
                         }
                         else
                         {
-                            int numWow = Random.Range(1, 101);
-                            if (numWow < 50)
+                            int randomPercent = Random.Range(1, 101);
+                            if (randomPercent < 50)
                             {
                                 randomStartBonus = 3;
                             }

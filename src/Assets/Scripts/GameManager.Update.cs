@@ -348,7 +348,7 @@ public partial class GameManager : MonoBehaviour
 							//calculation numbers for crush damage
 							float crushDamageBase = 1 + (currentItemToughness/7);
 							float multiplyer = 1f;
-							float percentageOfMeter = (float)pressure / (float)maxPressure;
+							float percentageOfMeter = pressure / maxPressure;
 							float powerMultiplyail = 3f;
 							//check meter section and deal corresponding meter section damage
 							if ((percentageOfMeter < (1f*gap)))
@@ -497,7 +497,7 @@ public partial class GameManager : MonoBehaviour
 				down = false;
 
 				//update power gauge meter
-				float percentageOfMeter = (float)pressure / (float)maxPressure;
+				float percentageOfMeter = pressure / maxPressure;
 				if ((percentageOfMeter < (1f * gap))) {
 					if (currentPowerSection == 1) {
 						isOnPowerSection = true;

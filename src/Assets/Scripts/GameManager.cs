@@ -1009,7 +1009,7 @@ public partial class GameManager : MonoBehaviour
     public Animator youGotChestAnimator; //to pop up the image when player gets chest of diamonds
 
 
-    public static int vittu;
+    public static int itemIndexInAllObjects;
     int forcedSlot2item; //This is like forcedItemSlot1(but i gotta hardcode the tutorial into working with 5 questions per one game, so i gotta force only to the second slot at the start of the tutorial) int for the start of the tutorial, tutorial needs "opening item slots videos/images" on hold until we get through the five different standard items
 
     //ITEM INFO tab on the UI bottom right

@@ -1631,43 +1631,43 @@ public class Collection : MonoBehaviour {
             frameWorkshopX.SetActive(false);
         }
 
-        float dfloat = 0;
+        float durability = 0;
         
         if(currentItemForConfirmation == "Crusher")
         {
-            dfloat = crusherDurability;
+            durability = crusherDurability;
         }
         else if (currentItemForConfirmation == "Table")
         {
-            dfloat = tableDurability;
+            durability = tableDurability;
         }
         else if (currentItemForConfirmation == "Gear")
         {
-            dfloat = gearDurability;
+            durability = gearDurability;
         }
         else if (currentItemForConfirmation == "Pump")
         {
-            dfloat = pumpDurability;
+            durability = pumpDurability;
         }
         else if (currentItemForConfirmation == "Frame")
         {
-            dfloat = frameDurability; 
+            durability = frameDurability; 
         }
 
-        upgradeButtonDuraFill.transform.localScale = new Vector3(dfloat / maxDurability, 1, 1);
-        if (dfloat >= 75)
+        upgradeButtonDuraFill.transform.localScale = new Vector3(durability / maxDurability, 1, 1);
+        if (durability >= 75)
         {
             upgradeButtonDuraFill.sprite = greenFill;
         }
-        else if (dfloat >= 50)
+        else if (durability >= 50)
         {
             upgradeButtonDuraFill.sprite = yellowFill;
         }
-        else if (dfloat >= 25)
+        else if (durability >= 25)
         {
             upgradeButtonDuraFill.sprite = orangeFill;
         }
-        else if (dfloat >= 0)
+        else if (durability >= 0)
         {
             upgradeButtonDuraFill.sprite = redFill;
         }
@@ -2220,7 +2220,7 @@ public class Collection : MonoBehaviour {
 
                     if(GameManager.tutorialPhaseInt == 23)
                     {
-                        if(tableDurability == 100)
+                        if(tableDurability == maxDurability)
                         {
                             GameManager.gameInstance.NextTutorialPhase();
                         }
@@ -2301,7 +2301,7 @@ public class Collection : MonoBehaviour {
     {
         if (explosionForce > 0)
         {
-            float explosionWeakener = ((float)maxDurability / 2) * (float)explosionForce;
+            float explosionWeakener = (maxDurability / 2) * explosionForce;
 
             if (explosionForce == 1)
             {
